@@ -523,7 +523,7 @@ public class FireButton : MonoBehaviour
 	
 	public virtual void BloodTexture2 ()
 	{
-		EnemyAI.isBloodTexture = false;
+		RocketLauncherAI.isBloodTexture = false;
 	}
 	
 	public virtual void OnGUI ()

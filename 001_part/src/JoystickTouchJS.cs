@@ -36,6 +36,7 @@ public class JoystickTouchJS : MonoBehaviour
     public virtual void Update()
     {
         JoystickMovement();
+        JoystickRotation();
     }
 
     public virtual void JoystickMovement()

@@ -794,6 +794,7 @@ public class CanControlScript : MonoBehaviour {
                 PlayerPrefs.Save ();
                 once=false;
             }
+            PlayerPrefs.SetInt("LevelStatus", Mathf.Max(PlayerPrefs.GetInt("LevelStatus"), Application.loadedLevel));
             if(Application.loadedLevelName=="Level3")
             {
                 PlayerPrefs.SetString("Level4","True");

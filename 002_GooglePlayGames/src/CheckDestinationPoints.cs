@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CheckDestinationPoints : MonoBehaviour {
+
+	public bool gameEnd;
+	public int healthCounter;
+}

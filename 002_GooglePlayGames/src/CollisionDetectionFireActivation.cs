@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CollisionDetectionFireActivation : MonoBehaviour {
+
+	public static bool tankhitted;
+}

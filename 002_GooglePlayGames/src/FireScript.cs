@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FireScript : MonoBehaviour {
+
+	public static bool paused;
+}

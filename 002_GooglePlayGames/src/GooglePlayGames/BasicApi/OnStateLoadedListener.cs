@@ -1,0 +1,6 @@
+namespace GooglePlayGames.BasicApi
+{
+    public interface OnStateLoadedListener
+    {
+    }
+}

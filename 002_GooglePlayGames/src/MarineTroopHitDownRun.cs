@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MarineTroopHitDownRun : MonoBehaviour {
+
+	public static bool isDrawBloodTexture1;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class StatisticsAll : MonoBehaviour {
+
+	public static int moneyAll;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class explosionGrenade : MonoBehaviour {
+
+	public static bool explosionDone;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class jetDestroy : MonoBehaviour {
+
+	public static bool jethitted;
+}

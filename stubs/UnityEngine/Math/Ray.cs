@@ -1,0 +1,10 @@
+// Plain stand-in for the Unity engine: a ray from origin along a unit direction.
+namespace UnityEngine
+{
+    public struct Ray
+    {
+        public Vector3 origin, direction;
+
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+    }
+}
