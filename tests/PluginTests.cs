@@ -47,6 +47,6 @@ public class PluginTests
     public void VersionIntIsTheVersionStringReadAsHexDigits()
     {
         string digits = string.Concat(Array.ConvertAll(PluginVersion.VersionString.Split('.'), p => p.PadLeft(2, '0')));
-        Assert.Equal(Convert.ToInt32(digits, 16), PluginVersion.VersionInt);
+        Assert.Equal(PluginVersion.VersionInt, Convert.ToInt32(digits, 16));
     }
 }

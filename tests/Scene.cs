@@ -1,18 +1,48 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
 // Builds the objects a job needs, as its scene would hold them. Each test class derives from it,
-// so every test starts from the engine stand-in's reset.
+// so every test starts from the engine stand-in's reset. As in a loaded scene, the objects wake
+// (Awake, OnEnable) only once all of them are built and wired: at the first Step.
 public abstract class Scene
 {
-    protected Scene() { EngineHost.Reset(); }
+    static readonly List<GameObject> waiting = new List<GameObject>();
+
+    protected Scene()
+    {
+        EngineHost.Reset();
+        waiting.Clear();
+    }
 
     protected static GameObject Make(string name, params Type[] components)
     {
         var go = new GameObject(name);
+        go.SetActive(false);
+        waiting.Add(go);
         foreach (Type t in components) go.AddComponent(t);
         return go;
+    }
+
+    // An object the scene holds inactive: it stays so at the first Step.
+    protected static GameObject Hidden(GameObject go)
+    {
+        waiting.Remove(go);
+        return go;
+    }
+
+    protected static void Step(int frames = 1)
+    {
+        foreach (GameObject go in waiting) go.SetActive(true);
+        waiting.Clear();
+        EngineHost.Step(frames);
+    }
+
+    protected static void Seconds(float t)
+    {
+        Step(0);
+        EngineHost.Seconds(t);
     }
 
     protected static GameObject Child(GameObject parent, string name, params Type[] components)
