@@ -38,7 +38,8 @@ namespace UnityEngine
         public override string ToString()
         {
             return FormattableString.Invariant($"{kind} ({rect.x:0},{rect.y:0},{rect.width:0},{rect.height:0})")
-                + (string.IsNullOrEmpty(text) ? "" : " \"" + text + "\"") + (texture == null ? "" : " [" + texture + "]");
+                + (string.IsNullOrEmpty(text) ? "" : " \"" + text + "\"") + (texture == null ? "" : " [" + texture + "]")
+                + (style == null ? "" : " " + style.name);
         }
     }
 
