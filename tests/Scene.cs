@@ -45,6 +45,12 @@ public abstract class Scene
         EngineHost.Seconds(t);
     }
 
+    // A prefab the scene's scripts copy with Instantiate.
+    protected static GameObject Prefab(string name, params Type[] components)
+    {
+        return EngineHost.Prefab(Hidden(Make(name, components)));
+    }
+
     protected static GameObject Child(GameObject parent, string name, params Type[] components)
     {
         GameObject go = Make(name, components);

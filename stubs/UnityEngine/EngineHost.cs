@@ -55,6 +55,18 @@ namespace UnityEngine
             Application.loadedLevel = Application.levels.IndexOf(name);
         }
 
+        // Makes a built object a prefab: an active template outside the scene, which scripts copy
+        // with Instantiate and which runs no script itself.
+        public static GameObject Prefab(GameObject go)
+        {
+            foreach (Transform t in go.GetComponentsInChildren(typeof(Transform), true))
+            {
+                Engine.objects.Remove(t.gameObject);
+                t.gameObject.activeSelf = true;
+            }
+            return go;
+        }
+
         public static void SetScreen(int width, int height)
         {
             Screen.width = width;
