@@ -104,13 +104,6 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            if (name.Contains('/'))
-            {
-                string[] parts = name.Trim('/').Split('/');
-                GameObject root = Find(parts[0]);
-                Transform t = root == null ? null : root.transform.Find(string.Join("/", parts.Skip(1)));
-                return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
-            }
             return Engine.objects.FirstOrDefault(g => g && g.activeInHierarchy && g.name == name);
         }
 

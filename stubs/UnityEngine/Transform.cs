@@ -87,18 +87,7 @@ namespace UnityEngine
 
         public void LookAt(Transform target) { LookAt(target.position); }
 
-        public Transform Find(string name)
-        {
-            Transform t = this;
-            foreach (string part in name.Split('/'))
-            {
-                t = t.children.Find(c => c.name == part);
-                if (t == null) return null;
-            }
-            return t;
-        }
-
-        public Transform FindChild(string name) { return Find(name); }
+        public Transform FindChild(string name) { return children.Find(c => c.name == name); }
 
         internal override Component CloneFor(GameObject owner) { return owner.transform; }
     }
