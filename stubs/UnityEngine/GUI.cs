@@ -6,18 +6,11 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public sealed class GUIStyleState
-    {
-        public Texture2D background;
-        public Color textColor;
-    }
-
     public sealed class GUIStyle
     {
         public string name = "";
         public int fontSize;
         public float fixedWidth, fixedHeight;
-        public GUIStyleState normal = new GUIStyleState();
     }
 
     public sealed class GUISkin : Object

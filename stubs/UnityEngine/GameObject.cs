@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         public string tag = "Untagged";
-        public int layer;
         public bool activeSelf { get; internal set; } = true;
 
         public GameObject() : this("New Game Object") { }

@@ -28,8 +28,6 @@ namespace UnityEngine
         public Material material;
     }
 
-    public class MeshRenderer : Renderer { }
-
     public sealed class Light : Behaviour
     {
         public float intensity = 1f;
@@ -38,7 +36,6 @@ namespace UnityEngine
     public sealed class Camera : Behaviour
     {
         public float fieldOfView = 60f;
-        public float nearClipPlane = 0.3f, farClipPlane = 1000f;
         Matrix4x4? customProjection;
 
         // The active, enabled camera tagged "MainCamera".
@@ -55,11 +52,11 @@ namespace UnityEngine
                 .SelectMany(g => g.components.OfType<Camera>()).Where(c => c.enabled).ToList();
         }
 
-        public float aspect { get { return (float)Screen.width / Screen.height; } }
+        static float aspect { get { return (float)Screen.width / Screen.height; } }
 
         public Matrix4x4 projectionMatrix
         {
-            get { return customProjection ?? Matrix4x4.Perspective(fieldOfView, aspect, nearClipPlane, farClipPlane); }
+            get { return customProjection ?? Matrix4x4.Perspective(fieldOfView, aspect, 0.3f, 1000f); }
             set { customProjection = value; }
         }
 
@@ -82,24 +79,20 @@ namespace UnityEngine
         }
     }
 
-    public class GUIElement : Behaviour
+    public sealed class GUITexture : Behaviour
     {
+        public Rect pixelInset;
+        public Texture texture;
+
         // True inside pixelInset, offset by the transform's position times the screen size.
         public bool HitTest(Vector3 screenPosition)
         {
-            GUITexture t = this as GUITexture;
             Vector3 p = transform.position;
-            Rect r = t.pixelInset;
+            Rect r = pixelInset;
             r.x += p.x * Screen.width;
             r.y += p.y * Screen.height;
             return r.Contains(screenPosition);
         }
-    }
-
-    public sealed class GUITexture : GUIElement
-    {
-        public Rect pixelInset;
-        public Texture texture;
     }
 
     public class AnimationClip : Object { }
@@ -110,7 +103,6 @@ namespace UnityEngine
         public float speed = 1f;
         public int layer;
         public bool enabled;
-        public float weight;
     }
 
     public enum PlayMode { StopSameLayer, StopAll }
@@ -137,13 +129,10 @@ namespace UnityEngine
             foreach (AnimationState s in states.Values)
                 if (s != playing && (mode == PlayMode.StopAll || s.layer == playing.layer)) s.enabled = false;
             playing.enabled = true;
-            playing.weight = 1f;
             return true;
         }
 
         public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
-
-        public void Stop() { foreach (AnimationState s in states.Values) s.enabled = false; }
 
         public bool IsPlaying(string name) { return states.TryGetValue(name, out AnimationState s) && s.enabled; }
 
@@ -159,18 +148,8 @@ namespace UnityEngine
 
     public sealed class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public float volume = 1f, pitch = 1f;
-        public bool mute, loop;
-        public bool isPlaying { get; private set; }
-
-        public void Play()
-        {
-            isPlaying = true;
-            Engine.Record("Play " + (clip ? clip.name : ""));
-        }
-
-        public void Stop() { isPlaying = false; }
+        public bool mute;
 
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
 

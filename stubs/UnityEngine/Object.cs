@@ -28,12 +28,6 @@ namespace UnityEngine
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-        public static Object Instantiate(Object original)
-        {
-            Transform t = original is GameObject g ? g.transform : ((Component)original).transform;
-            return Instantiate(original, t.position, t.rotation);
-        }
-
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             if (original is GameObject go) return CloneGameObject(go, position, rotation);
@@ -65,7 +59,6 @@ namespace UnityEngine
             var copy = new GameObject(original.name);
             map[original] = copy;
             copy.tag = original.tag;
-            copy.layer = original.layer;
             copy.activeSelf = original.activeSelf;
             copy.transform.CopyLocal(original.transform);
             map[original.transform] = copy.transform;

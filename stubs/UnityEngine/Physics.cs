@@ -14,7 +14,7 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public float mass = 1f, drag, angularDrag = 0.05f;
-        public bool useGravity = true, isKinematic, freezeRotation;
+        public bool useGravity = true, freezeRotation;
         public Vector3 centerOfMass;
         public RigidbodyConstraints constraints;
 
@@ -30,7 +30,7 @@ namespace UnityEngine
 
         internal void Step(float dt)
         {
-            if (isKinematic || constraints == RigidbodyConstraints.FreezeAll) return;
+            if (constraints == RigidbodyConstraints.FreezeAll) return;
             if (useGravity) velocity += Physics.gravity * dt;
             velocity *= Mathf.Clamp01(1f - drag * dt);
             transform.position += velocity * dt;
@@ -153,10 +153,7 @@ namespace UnityEngine
     public class Collision
     {
         public Collider collider;
-        public Vector3 relativeVelocity;
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
     }
 
     public static class Physics
@@ -197,9 +194,8 @@ namespace UnityEngine
                     }
                     else if (!touching && (ra || rb))
                     {
-                        Vector3 va = ra ? ra.velocity : Vector3.zero, vb = rb ? rb.velocity : Vector3.zero;
-                        Send(a, "OnCollisionEnter", new Collision { collider = b, relativeVelocity = vb - va });
-                        Send(b, "OnCollisionEnter", new Collision { collider = a, relativeVelocity = va - vb });
+                        Send(a, "OnCollisionEnter", new Collision { collider = b });
+                        Send(b, "OnCollisionEnter", new Collision { collider = a });
                     }
                 }
             foreach (var (a, b) in contacts.Where(p => !now.Contains(p)).ToList())

@@ -41,7 +41,6 @@ namespace UnityEngine
         // All zero when the matrix cannot be inverted.
         public Matrix4x4 inverse { get { return N.Invert(n, out N r) ? new Matrix4x4(r) : new Matrix4x4(); } }
 
-        public Vector4 GetColumn(int i) { return new Vector4(n[0, i], n[1, i], n[2, i], n[3, i]); }
         public Vector4 GetRow(int i) { return new Vector4(n[i, 0], n[i, 1], n[i, 2], n[i, 3]); }
         public void SetColumn(int i, Vector4 v) { n[0, i] = v.x; n[1, i] = v.y; n[2, i] = v.z; n[3, i] = v.w; }
 
@@ -57,7 +56,6 @@ namespace UnityEngine
             Vector4 r = this * new Vector4(p.x, p.y, p.z, 1);
             return new Vector3(r.x, r.y, r.z) / r.w;
         }
-        public Vector3 MultiplyPoint3x4(Vector3 p) { return this * new Vector4(p.x, p.y, p.z, 1); }
         public Vector3 MultiplyVector(Vector3 v) { return this * new Vector4(v.x, v.y, v.z, 0); }
     }
 }
