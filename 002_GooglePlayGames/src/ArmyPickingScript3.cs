@@ -560,11 +560,11 @@ public class ArmyPickingScript3 : MonoBehaviour {
 				}
 	}
 	/// <summary>
-	/// This writes "False" to the "LevelComplete" key, which is the same value Start gives it.
+	/// This writes "True" to the "LevelComplete" key, which CanControlScript reads to finish the level.
 	/// </summary>
 	private void EnableLevelComplete()
 	{
-		PlayerPrefs.SetString ("LevelComplete", "False");
+		PlayerPrefs.SetString ("LevelComplete", "True");
 	}
 	private void EnableExplosion1()
 	{
