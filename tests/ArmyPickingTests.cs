@@ -36,7 +36,6 @@ public class ArmyPickingTests : JeepScene
         Assert.Equal("True", PlayerPrefs.GetString("LevelComplete"));
         Step();
         Assert.True(car.Canvas_gameobject.activeSelf);
-        Assert.Empty(EngineHost.Errors);
     }
 
     [Fact]

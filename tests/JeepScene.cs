@@ -5,7 +5,7 @@ using UnityEngine;
 // A jeep level as its scene holds it: the jeep (Rigidbody, body collider, four WheelColliders below
 // it, CanControlScript, the Buttons group Acc/Reverse/Brake/Pause) and, beside it, the level's
 // ArmyPickingScriptN; every other object a script names is a plain object of its own, far away.
-public abstract class JeepScene : Scene
+public abstract class JeepScene : Scene, IDisposable
 {
     protected GameObject jeep;
     protected CanControlScript car;
@@ -21,6 +21,9 @@ public abstract class JeepScene : Scene
         EngineHost.SetLevels("menu", "Level1", "Level2", "Level3");
         EngineHost.SetLoadedLevel("Level2");
     }
+
+    // Every job here runs clean: no script throws in a frame.
+    public void Dispose() { Xunit.Assert.Empty(EngineHost.Errors); }
 
     protected void Jeep()
     {

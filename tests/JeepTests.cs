@@ -117,7 +117,6 @@ public class JeepTests : JeepScene
         ClickOn(car.skin.customStyles[18]);
         Assert.Equal(7f, PlayerPrefs.GetFloat("Total_Timer"), 0.05); // 2 s played since the restart
         Assert.Contains("LoadLevel menu", EngineHost.Events);
-        Assert.Empty(EngineHost.Errors);
     }
 
     [Fact]
