@@ -9,6 +9,9 @@ public class JeepTests : JeepScene
     public void HoldingAccDrivesTheFourWheelsAndRaisesTheEnginePitch()
     {
         Jeep();
+        PlayerPrefs.SetString("StartButton", "False");
+        Step();
+        Assert.False(car.Buttons.activeSelf);
         PlayerPrefs.SetString("StartButton", "True");
         Hold(1);
         Step();
