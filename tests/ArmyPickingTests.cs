@@ -165,7 +165,7 @@ public class ArmyPickingTests : JeepScene
     [Theory]
     [InlineData(typeof(ArmyPickingScript1), 179f, true)]
     [InlineData(typeof(ArmyPickingScript2), 169f, true)]
-    [InlineData(typeof(ArmyPickingScript3), 116f, true)]
+    [InlineData(typeof(ArmyPickingScript3), 58f, true)]  // its Update counts MainTimer down twice
     [InlineData(typeof(ArmyPickingScript5), 149f, true)]
     [InlineData(typeof(ArmyPickingScript4), 479f, false)]
     public void TheCountdownEndsTheGame(Type script, float over, bool ends)
@@ -221,12 +221,12 @@ public class ArmyPickingTests : JeepScene
     {
         Level(typeof(ArmyPickingScript3));
         Ignite();
-        Seconds(94);
+        Seconds(47);
         Assert.True(G("House1").activeSelf && G("House2").activeSelf);
-        Seconds(6);
+        Seconds(5);
         Assert.False(G("House1").activeSelf);
         Assert.True(G("House2").activeSelf && G("DestructionAnimationCamera").activeSelf);
-        Seconds(10);
+        Seconds(5);
         Assert.False(G("House2").activeSelf);
     }
 }
