@@ -19,6 +19,7 @@ public abstract class ShooterLevel : Scene
         FireButton.Objective_Bool = FireButton.gameover = FireButton.in_health = FireButton.show_resume = false;
         FireButton.dontPlayIdleAnimation = PlayerRelativeControl.Crouch_Bool = false;
         FireButton.MAX_HEALTH = 1000;
+        FireButton.Dist_player_target = 100; // the player starts far from the weapon
         EngineHost.SetLevels("menu", "Level1", "Level2", "Level3");
     }
 
