@@ -150,6 +150,11 @@ namespace UnityEngine
             invokes.Add((b, method, Time.exactTime + t));
         }
 
+        internal static void CancelInvoke(MonoBehaviour b, string method)
+        {
+            invokes.RemoveAll(i => ReferenceEquals(i.target, b) && i.method == method);
+        }
+
         static void RunInvokes()
         {
             var due = invokes.Where(i => i.due <= Time.exactTime + 1e-9).OrderBy(i => i.due).ToList();
