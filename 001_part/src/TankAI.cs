@@ -49,6 +49,10 @@ public class TankAI : MonoBehaviour
 		if(Vector3.Distance(Enemy_Model.position, Player_Model.position) < attackdistance)
 		{
 			AttackBool = true;
+			// Each step in range replaces the pending reset, so the warning clears 2 seconds
+			// after the last step that set AttackBool.
+			CancelInvoke("DisableAttackBool");
+			Invoke("DisableAttackBool", 2);
 			Sound_Bool = true;
 			Attack();
 			audio.volume = 0.8f;
@@ -100,9 +104,6 @@ public class TankAI : MonoBehaviour
 		GUI.skin = ArmySkin;
 		if(AttackBool && PlayerPrefs.GetString("StartButton") == "True")
 		{
-			// Each OnGUI call while attacking schedules another reset, so the warning clears 2
-			// seconds after the last frame that set AttackBool.
-			Invoke("DisableAttackBool", 2);
 			GUI.Label(new Rect(Screen.width * 0, Screen.height * 0.3f, Screen.width * 0.1f, Screen.height * 0.1f), "HeliCopter is attaking.", ArmySkin.customStyles[26]);
 			GUI.Label(new Rect(Screen.width * 0, Screen.height * 0.4f, Screen.width * 0.1f, Screen.height * 0.1f), "Go quickly", ArmySkin.customStyles[26]);
 		}
