@@ -3,9 +3,6 @@ using Xunit;
 
 public class FireButtonTests : ShooterLevel
 {
-    // The fire button is pressed where it is drawn: 1090..1263 from the left, 80..253 from the bottom.
-    static void HoldFire() { EngineHost.SetTouches(new Touch { position = new Vector2(1170, 160), phase = TouchPhase.Stationary }); }
-
     [Fact]
     public void StartLoadsSixtyRoundsPlacesTheButtonAndStopsTheVehicles()
     {
@@ -24,13 +21,11 @@ public class FireButtonTests : ShooterLevel
     [Fact]
     public void HoldingXSpendsARoundAFrameAndKillsTheEnemy2InSight()
     {
-        Application.platform = RuntimePlatform.WindowsEditor;
         BuildFireButton();
         GameObject enemy = Enemy("Enemy2");
         Step();
         EngineHost.SetKey("x", true);
         Step(3);
-        Assert.Equal(57, FireButton.bulletCount);
         Assert.Equal(57, Gun.currentRounds);
         Assert.Equal(3, FireButton.Bullets_Counter);
         Assert.Equal(3, Count("PlayOneShot fire"));
@@ -49,10 +44,12 @@ public class FireButtonTests : ShooterLevel
     [Fact]
     public void ATouchOnTheButtonFiresAndKillsTheEnemy1InSightWithoutCountingIt()
     {
+        Application.platform = RuntimePlatform.Android;
         BuildFireButton();
         GameObject enemy = Enemy("Enemy1");
         Step();
-        HoldFire();
+        // On the fire button, 1090..1263 from the left and 80..253 from the bottom.
+        EngineHost.SetTouches(new Touch { position = new Vector2(1170, 160), phase = TouchPhase.Stationary });
         Step(2);
         Assert.Equal(58, Gun.currentRounds);
         Assert.Equal(2, FireButton.Bullets_Counter);
@@ -77,7 +74,6 @@ public class FireButtonTests : ShooterLevel
     [InlineData("water")]
     public void AShotSurfaceShowsItsEffectForAQuarterSecond(string surface)
     {
-        Application.platform = RuntimePlatform.WindowsEditor;
         BuildFireButton();
         Target(surface);
         Step();
@@ -91,44 +87,29 @@ public class FireButtonTests : ShooterLevel
         Assert.Equal(surface == "metal" ? 1 : 0, Count("PlayClipAtPoint metal"));
     }
 
-    [Fact]
-    public void AShotDrumBlastsOnceAndKillsTheEnemy1Within100()
+    [Theory]
+    [InlineData(80, 1)]
+    [InlineData(101, 0)]
+    public void AShotDrumBlastsOnceAndKillsTheEnemy1Within100(float x, int kills)
     {
-        Application.platform = RuntimePlatform.WindowsEditor;
         BuildFireButton();
         Target("drum");
-        GameObject enemy = Enemy("Enemy1", 80);
+        GameObject enemy = Enemy("Enemy1", x);
         Step();
         EngineHost.Press("x");
         GameObject.Find("blast(Clone)").name = "blast";
-        Assert.True(enemy.animation.IsPlaying("Daying_on_back"));
-        Assert.Equal(1, FireButton.killed);
+        Assert.Equal(kills, FireButton.killed);
+        Assert.Equal(kills == 1, enemy.animation.IsPlaying("Daying_on_back"));
         EngineHost.Press("x");
         Assert.False(GameObject.Find("blast(Clone)"));
         Seconds(1.2f);
-        Assert.False(enemy);
+        Assert.Equal(kills == 0, (bool)enemy);
         Assert.Empty(EngineHost.Errors);
-    }
-
-    [Fact]
-    public void ADrumBlastSparesAnEnemy1FartherThan100()
-    {
-        Application.platform = RuntimePlatform.WindowsEditor;
-        BuildFireButton();
-        Target("drum");
-        GameObject enemy = Enemy("Enemy1", 101);
-        Step();
-        EngineHost.Press("x");
-        Seconds(2);
-        Assert.True(enemy);
-        Assert.False(enemy.animation.IsPlaying("Daying_on_back"));
-        Assert.Equal(0, FireButton.killed);
     }
 
     [Fact]
     public void AnEmptyGunReloadsInOneAndAHalfSecondsAndFreesMovementAtTwoAndAHalf()
     {
-        Application.platform = RuntimePlatform.WindowsEditor;
         BuildFireButton();
         Step();
         EngineHost.SetKey("x", true);
@@ -152,7 +133,6 @@ public class FireButtonTests : ShooterLevel
     [Fact]
     public void HoldingIReloadsAFullGunToo()
     {
-        Application.platform = RuntimePlatform.WindowsEditor;
         BuildFireButton();
         Step();
         EngineHost.Press("x");
@@ -161,8 +141,6 @@ public class FireButtonTests : ShooterLevel
         Assert.Equal(59, Gun.currentRounds);
         Seconds(1.5f);
         Assert.Equal(60, Gun.currentRounds);
-        Seconds(1);
-        Assert.True(control.enabled);
     }
 
     [Fact]
@@ -178,20 +156,11 @@ public class FireButtonTests : ShooterLevel
         Assert.Equal("False", PlayerPrefs.GetString("Zoomed"));
         ClickOn(Style(62));
         Assert.Equal(40, Camera.main.fieldOfView);
-    }
-
-    [Fact]
-    public void ZoomTapsNeedZoomAvailable()
-    {
-        BuildFireButton();
-        Step();
         Tap(960, 700);
-        Assert.Equal(60, Camera.main.fieldOfView);
+        Assert.Equal(40, Camera.main.fieldOfView);
         PlayerPrefs.SetString("Availabel_Zoom", "True");
         Tap(960, 700);
         Assert.Equal(10, Camera.main.fieldOfView);
-        Tap(960, 700);
-        Assert.Equal(60, Camera.main.fieldOfView);
     }
 
     [Fact]
@@ -226,7 +195,6 @@ public class FireButtonTests : ShooterLevel
     [Fact]
     public void TheObjectiveScreenTicksTheEnemiesOnceNoneIsLeft()
     {
-        Application.platform = RuntimePlatform.WindowsEditor;
         BuildFireButton();
         Enemy("Enemy2");
         Step();

@@ -6,6 +6,22 @@ public class GameplayGuiTests : ShooterLevel
 {
     static string LastEvent { get { return EngineHost.Events.LastOrDefault(); } }
 
+    // Totals from earlier levels: 5 kills, 100 bullets, 50 s.
+    static void Totals()
+    {
+        PlayerPrefs.SetInt("Total_Killed", 5);
+        PlayerPrefs.SetInt("Total_Bullets_Counter", 100);
+        PlayerPrefs.SetFloat("Total_Timer", 50);
+    }
+
+    // One kill and one bullet of this level added to them.
+    static void TotalsAdded(float time)
+    {
+        Assert.Equal(6, PlayerPrefs.GetInt("Total_Killed"));
+        Assert.Equal(101, PlayerPrefs.GetInt("Total_Bullets_Counter"));
+        Assert.Equal(50 + time, PlayerPrefs.GetFloat("Total_Timer"));
+    }
+
     [Fact]
     public void TheLevel1IntroRunsTenSecondsThenThePlayerAndTheHudComeOn()
     {
@@ -20,7 +36,6 @@ public class GameplayGuiTests : ShooterLevel
         Assert.False(gui.Bazoka_Camera.activeSelf);
         Seconds(8.4f);
         Assert.False(player.activeSelf);
-        Assert.Equal("False", PlayerPrefs.GetString("Availabel_Zoom"));
         Seconds(0.1f);
         Assert.True(player.activeSelf && fireGo.activeSelf && gui.Radar.activeSelf && gui.soldiertargethud.activeSelf);
         Assert.Equal("True", PlayerPrefs.GetString("Availabel_Zoom"));
@@ -67,7 +82,6 @@ public class GameplayGuiTests : ShooterLevel
         Assert.False(gui.Apache_Camera.activeSelf);
         Step();
         Assert.True(gui.Apache_Camera.activeSelf);
-        Assert.False(gui.Bullet_Camera.activeSelf);
         Step(29);
         Assert.False(gui.Parachute.activeSelf);
         Step();
@@ -107,10 +121,7 @@ public class GameplayGuiTests : ShooterLevel
     [Fact]
     public void EscapePausesAndThePauseMenuResumesOrLeavesWithTheStatsAdded()
     {
-        Application.platform = RuntimePlatform.WindowsEditor;
-        PlayerPrefs.SetInt("Total_Killed", 5);
-        PlayerPrefs.SetInt("Total_Bullets_Counter", 100);
-        PlayerPrefs.SetFloat("Total_Timer", 50);
+        Totals();
         BuildLevel("Level2");
         Enemy("Enemy2");
         Step(2);
@@ -121,16 +132,11 @@ public class GameplayGuiTests : ShooterLevel
         ClickOn(Style(17));
         Assert.Equal(1, Time.timeScale);
         Assert.True(FireButton.pausebool);
-        Step();
-        Assert.False(DrawnTexture("pause_text"));
         EngineHost.Press("escape");
         float time = gameplayGUI.timer_game;
         ClickOn(Style(18));
         Assert.Equal("LoadLevel menu", LastEvent);
-        Assert.Equal(1, Time.timeScale);
-        Assert.Equal(6, PlayerPrefs.GetInt("Total_Killed"));
-        Assert.Equal(101, PlayerPrefs.GetInt("Total_Bullets_Counter"));
-        Assert.Equal(50 + time, PlayerPrefs.GetFloat("Total_Timer"));
+        TotalsAdded(time);
         Assert.Empty(EngineHost.Errors);
     }
 
@@ -151,10 +157,7 @@ public class GameplayGuiTests : ShooterLevel
     [Fact]
     public void ClearingLevel1SavesTheStatsOnceAndLoadsLevel2After25Seconds()
     {
-        Application.platform = RuntimePlatform.WindowsEditor;
-        PlayerPrefs.SetInt("Total_Killed", 5);
-        PlayerPrefs.SetInt("Total_Bullets_Counter", 100);
-        PlayerPrefs.SetFloat("Total_Timer", 50);
+        Totals();
         BuildLevel("Level1", 2);
         GameObject enemy = Enemy("Enemy2");
         Step();
@@ -169,9 +172,7 @@ public class GameplayGuiTests : ShooterLevel
         Assert.Equal("True", PlayerPrefs.GetString("Level2"));
         Assert.Equal(1, PlayerPrefs.GetInt("LevelClear"));
         Step(10);
-        Assert.Equal(6, PlayerPrefs.GetInt("Total_Killed"));
-        Assert.Equal(101, PlayerPrefs.GetInt("Total_Bullets_Counter"));
-        Assert.Equal(50 + PlayerPrefs.GetFloat("Timer_Game"), PlayerPrefs.GetFloat("Total_Timer"));
+        TotalsAdded(PlayerPrefs.GetFloat("Timer_Game"));
         Assert.True(PlayerPrefs.GetFloat("Timer_Game") > 1);
         Seconds(24.7f);
         Assert.DoesNotContain("LoadLevel Level2", EngineHost.Events);

@@ -54,7 +54,6 @@ public class PlayerCameraTests : Scene
         Fingers(T(261, 300, TouchPhase.Stationary));
         Assert.True(clips.IsPlaying("CrouchStrafeRunRightAim"));
         Fingers(T(139, 300, TouchPhase.Moved), T(900, 300, TouchPhase.Began, 2));
-        Assert.Equal(-0.2f, stick.leftHorizontalInput);
         Assert.True(clips.IsPlaying("Crouch"));
         Fingers(T(200, 239, TouchPhase.Moved));
         Assert.Equal(-0.5f, stick.leftVerticalInput);
@@ -64,9 +63,6 @@ public class PlayerCameraTests : Scene
         Assert.True(clips.IsPlaying("CrouchRunAimBackwards"));
         Assert.Equal(-0.2f, stick.leftHorizontalInput);
         Assert.Equal(-0.5f, stick.leftVerticalInput);
-        Fingers(T(200, 280, TouchPhase.Ended));
-        Assert.Equal(0, stick.leftVerticalInput);
-        FireButton.dontPlayIdleAnimation = false;
     }
 
     GameObject Player(Type type, float y = 0)

@@ -1,9 +1,8 @@
 using System.Linq;
 using UnityEngine;
 
-// The 001 shooter level as its scene holds it: the player ("Player", with its soldier model
-// "PlayerSolider" and joystick), the fire button, the main camera, "ShooterOrigin", the enemies
-// under Enemies and the weapon to reach; with the level GUI, its intro cameras and the helicopter.
+// The 001 shooter level as its scene holds it: the player with its soldier and joystick, the fire
+// button, the main camera, the enemies under Enemies, the weapon; then the level GUI's objects.
 public abstract class ShooterLevel : Scene
 {
     protected readonly GUISkin skin = Skin(63);
@@ -21,6 +20,7 @@ public abstract class ShooterLevel : Scene
         FireButton.MAX_HEALTH = 1000;
         FireButton.Dist_player_target = 100; // the player starts far from the weapon
         EngineHost.SetLevels("menu", "Level1", "Level2", "Level3");
+        Application.platform = RuntimePlatform.WindowsEditor; // fired with X unless a test touches
     }
 
     protected static T Part<T>(string name) where T : Component { return Make(name, typeof(T)).GetComponent<T>(); }
