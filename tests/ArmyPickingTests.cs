@@ -26,6 +26,17 @@ public class ArmyPickingTests : JeepScene
         Seconds(seconds);
     }
 
+    // The skip button (style 25) ends the intro, the key (style 20) starts the engine.
+    void SkipAndIgnite()
+    {
+        Step();
+        ClickOn(ui.customStyles[25]);
+        Step();
+        ClickOn(ui.customStyles[20]);
+        Seconds(1);
+        Step();
+    }
+
     void Put(string field, float x) { G(field).transform.position = new Vector3(x, 0, 0); }
 
     string Clock() { return string.Concat(EngineHost.Drawn.Where(d => d.style == ui.customStyles[28]).Select(d => d.text)); }
@@ -77,12 +88,7 @@ public class ArmyPickingTests : JeepScene
         Level(typeof(ArmyPickingScript2));
         Glows(4);
         Put("BusEndPoint", 20); Put("ArmyMan1", 35);
-        Step();
-        ClickOn(ui.customStyles[25]);
-        Step();
-        ClickOn(ui.customStyles[20]);
-        Seconds(1);
-        Step();
+        SkipAndIgnite();
         Assert.True(car.enabled && G("Apache1").activeSelf);
         Assert.Equal("2:49", Clock());
         Visit(1, 4.5f);
@@ -101,12 +107,7 @@ public class ArmyPickingTests : JeepScene
         Level(typeof(ArmyPickingScript3));
         Glows(4);
         Put("BusEndPoint", 20); Put("ArmyMan1", 45);
-        Step();
-        ClickOn(ui.customStyles[25]);
-        Step();
-        ClickOn(ui.customStyles[20]);
-        Seconds(1);
-        Step();
+        SkipAndIgnite();
         Assert.True(car.enabled && G("Heli1").activeSelf && G("Heli2").activeSelf);
         Assert.Equal("1:59", Clock());
         Visit(1, 4.5f);
@@ -146,12 +147,7 @@ public class ArmyPickingTests : JeepScene
         Level(typeof(ArmyPickingScript5));
         Glows(2);
         Put("BusEndPoint", 20); Put("ArmyManGlow2", 45);
-        Step();
-        ClickOn(ui.customStyles[25]);
-        Step();
-        ClickOn(ui.customStyles[20]);
-        Seconds(1);
-        Step();
+        SkipAndIgnite();
         Assert.True(car.enabled && G("EnemyHeli").activeSelf);
         Assert.Equal("2:29", Clock());
         Visit(1, 4.5f);
