@@ -13,7 +13,7 @@ public class EnemyTests : ShooterLevel
 
     static GameObject Shell(string name)
     {
-        GameObject s = Make(name, typeof(Rigidbody));
+        GameObject s = Prefab(name, typeof(Rigidbody));
         s.rigidbody.useGravity = false;
         return s;
     }
@@ -93,7 +93,7 @@ public class EnemyTests : ShooterLevel
         t.Enemy_Model = t.flamePos = go.transform;
         t.attackdistance = 20;
         t.flame = Make("Flame");
-        t.SparkPrefab = Make("Spark");
+        t.SparkPrefab = Prefab("Spark");
         t.SparkPositionPoint = Make("SparkPoint");
         t.sphere = Shell("Shell");
         t.GunSound = Clip("gun");
