@@ -112,7 +112,7 @@ public class HeliTests : Scene
         StatisticsAll.moneyAll = GamePlay.score = GamePlay.Enemies_Counter = 0;
         PlayerPrefs.SetInt("apachi", 2);
         Player(new Vector3(0, 0, 1000));
-        GameObject heli = Make("Heli", typeof(Rigidbody), typeof(BoxCollider), typeof(MeshRenderer), typeof(HeliActivationAttack), destroy);
+        GameObject heli = Make("Heli", typeof(Rigidbody), typeof(BoxCollider), typeof(Renderer), typeof(HeliActivationAttack), destroy);
         heli.transform.position = new Vector3(0, 100, 0);
         heli.rigidbody.useGravity = false;
         heli.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
@@ -142,7 +142,7 @@ public class HeliTests : Scene
     public void RocketDownsTheHelicopterOnce()
     {
         GameObject heli = Target(typeof(HeliDestroy), out GameObject rocket);
-        Assert.False(heli.transform.Find("fire").gameObject.activeSelf);
+        Assert.False(heli.transform.FindChild("fire").gameObject.activeSelf);
         Hit(heli, rocket);
         Hit(heli, rocket);
         Assert.Equal(500, StatisticsAll.moneyAll);
@@ -151,13 +151,13 @@ public class HeliTests : Scene
         Assert.Equal(3, PlayerPrefs.GetInt("apachi"));
         Assert.True(HeliDestroy.heliHitted);
         Assert.False(heli.GetComponent<HeliActivationAttack>().enabled);
-        Assert.True(heli.transform.Find("fire").gameObject.activeSelf && heli.transform.Find("smoke").gameObject.activeSelf);
+        Assert.True(heli.transform.FindChild("fire").gameObject.activeSelf && heli.transform.FindChild("smoke").gameObject.activeSelf);
         Seconds(2.8f);
         Assert.True(heli.transform.position.y < 60);
         Assert.Null(heli.renderer.material);
         Seconds(0.2f);
         Assert.Equal("burnt", heli.renderer.material.name);
-        Assert.False(heli.transform.Find("fire").gameObject.activeSelf);
+        Assert.False(heli.transform.FindChild("fire").gameObject.activeSelf);
         Quaternion spin = heli.transform.rotation;
         Seconds(0.8f);
         Assert.NotEqual(spin, heli.transform.rotation);
@@ -181,7 +181,7 @@ public class HeliTests : Scene
         Assert.Equal(1, GamePlay.Enemies_Counter);
         Assert.Equal(3, PlayerPrefs.GetInt("apachi"));
         Assert.Equal("tower1", heli.tag);
-        Assert.True(heli.transform.Find("smoke").gameObject.activeSelf);
+        Assert.True(heli.transform.FindChild("smoke").gameObject.activeSelf);
         Seconds(6.2f);
         Assert.False(heli);
     }
