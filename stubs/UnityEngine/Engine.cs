@@ -43,9 +43,10 @@ namespace UnityEngine
             }
         }
 
-        static IEnumerable<Behaviour> Behaviours(GameObject go)
+        // The components of type T on the active objects of the scene.
+        internal static List<T> Live<T>() where T : Component
         {
-            return go.components.OfType<Behaviour>();
+            return objects.Where(g => g && g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
         }
 
         internal static void Awaken(Component c)
@@ -92,12 +93,7 @@ namespace UnityEngine
 
         internal static List<MonoBehaviour> Running()
         {
-            var list = new List<MonoBehaviour>();
-            foreach (GameObject go in objects.ToList())
-                if (go && go.activeInHierarchy)
-                    foreach (Behaviour b in Behaviours(go))
-                        if (b is MonoBehaviour mb && b.enabled && b.awoken) list.Add(mb);
-            return list;
+            return Live<MonoBehaviour>().Where(b => b.enabled && b.awoken).ToList();
         }
 
         static void RunStarts()

@@ -48,8 +48,7 @@ namespace UnityEngine
 
         internal static List<Camera> Active()
         {
-            return Engine.objects.Where(g => g && g.activeInHierarchy)
-                .SelectMany(g => g.components.OfType<Camera>()).Where(c => c.enabled).ToList();
+            return Engine.Live<Camera>().Where(c => c.enabled).ToList();
         }
 
         static float aspect { get { return (float)Screen.width / Screen.height; } }

@@ -100,11 +100,7 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            foreach (GameObject go in Engine.objects)
-                if (go && go.activeInHierarchy)
-                    foreach (Component c in go.components)
-                        if (type.IsInstanceOfType(c)) return c;
-            return null;
+            return Engine.Live<Component>().FirstOrDefault(type.IsInstanceOfType);
         }
 
         internal virtual void DestroyNow() { destroyed = true; }

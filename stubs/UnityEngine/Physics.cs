@@ -161,19 +161,14 @@ namespace UnityEngine
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
         static readonly HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
 
-        static List<T> Live<T>() where T : Component
-        {
-            return Engine.objects.Where(g => g && g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
-        }
-
-        static List<Collider> Colliders() { return Live<Collider>().Where(c => c.enabled).ToList(); }
+        static List<Collider> Colliders() { return Engine.Live<Collider>().Where(c => c.enabled).ToList(); }
 
         internal static void Step()
         {
             float dt = Time.deltaTime;
-            foreach (Rigidbody r in Live<Rigidbody>()) r.Step(dt);
-            foreach (WheelCollider w in Live<WheelCollider>()) w.Step(dt);
-            foreach (NavMeshAgent a in Live<NavMeshAgent>()) if (a.enabled) a.Step(dt);
+            foreach (Rigidbody r in Engine.Live<Rigidbody>()) r.Step(dt);
+            foreach (WheelCollider w in Engine.Live<WheelCollider>()) w.Step(dt);
+            foreach (NavMeshAgent a in Engine.Live<NavMeshAgent>()) if (a.enabled) a.Step(dt);
 
             List<Collider> all = Colliders();
             var now = new HashSet<(Collider, Collider)>();
