@@ -28,7 +28,7 @@ namespace UnityEngine
         internal virtual Component CloneFor(GameObject owner)
         {
             var c = (Component)MemberwiseClone();
-            owner.AddCopy(c);
+            owner.AddInternal(c);
             return c;
         }
     }

@@ -42,7 +42,8 @@ namespace UnityEngine
             SetActive(state);
         }
 
-        Component AddInternal(Component c)
+        // Adds a component without waking it (Instantiate wakes a copy once it is whole).
+        internal Component AddInternal(Component c)
         {
             c.gameObject = this;
             components.Add(c);
@@ -60,9 +61,6 @@ namespace UnityEngine
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-
-        // Adds a copy of a component made by Instantiate; it wakes when the copy is activated.
-        internal void AddCopy(Component c) { AddInternal(c); }
 
         // Wakes the components of a copy made by Instantiate once its whole tree is built.
         internal void Activate() { if (activeInHierarchy) Engine.ActiveChanged(this, false); }
