@@ -161,7 +161,7 @@ public class ArmyPickingTests : JeepScene
     [Theory]
     [InlineData(typeof(ArmyPickingScript1), 179f, true)]
     [InlineData(typeof(ArmyPickingScript2), 169f, true)]
-    [InlineData(typeof(ArmyPickingScript3), 58f, true)]  // its Update counts MainTimer down twice
+    [InlineData(typeof(ArmyPickingScript3), 116f, true)] // game over at 4 s left
     [InlineData(typeof(ArmyPickingScript5), 149f, true)]
     [InlineData(typeof(ArmyPickingScript4), 479f, false)]
     public void TheCountdownEndsTheGame(Type script, float over, bool ends)
@@ -217,12 +217,12 @@ public class ArmyPickingTests : JeepScene
     {
         Level(typeof(ArmyPickingScript3));
         Ignite();
-        Seconds(47);
+        Seconds(93);
         Assert.True(G("House1").activeSelf && G("House2").activeSelf);
-        Seconds(5);
+        Seconds(8);
         Assert.False(G("House1").activeSelf);
         Assert.True(G("House2").activeSelf && G("DestructionAnimationCamera").activeSelf);
-        Seconds(5);
+        Seconds(10);
         Assert.False(G("House2").activeSelf);
     }
 }

@@ -429,9 +429,6 @@ public class ArmyPickingScript3 : MonoBehaviour {
 			Handheld.Vibrate ();
 			Invoke ("DisableExplosionBool5", .5f);
 		}
-		if (PlayerPrefs.GetString ("EngineSound") == "True") {
-			MainTimer -= Time.deltaTime;
-		}
 				// The branches are tested in order, so a boundary value goes to the first match:
 				// exactly 15 runs the 5–15 branch and exactly 25 runs the 20–25 branch. Values
 				// above 4 and below 5 match no branch and change nothing.
