@@ -108,6 +108,26 @@ public class FireButtonTests : ShooterLevel
     }
 
     [Fact]
+    public void ADrumShotAfterItsBlastHasKilledEnemy1LeavesTheGunFiring()
+    {
+        BuildFireButton();
+        Target("drum");
+        GameObject enemy = Enemy("Enemy1", 80);
+        Step();
+        EngineHost.Press("x");
+        Assert.Equal(1, FireButton.killed);
+        Seconds(1.3f);
+        Assert.False(enemy);
+        EngineHost.Press("x");
+        int rounds = Gun.currentRounds;
+        EngineHost.SetKey("x", true);
+        Step(6);
+        Assert.Equal(rounds - 6, Gun.currentRounds);
+        Assert.Equal(1, FireButton.killed);
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    [Fact]
     public void AnEmptyGunReloadsInOneAndAHalfSecondsAndFreesMovementAtTwoAndAHalf()
     {
         BuildFireButton();

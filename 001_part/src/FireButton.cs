@@ -323,11 +323,11 @@ public class FireButton : MonoBehaviour
 				}
 			}
 		
-			// The && order matters: both FindGameObjectWithTag calls run only after a "drum" hit
-			// and while Enemy1 has not been shot directly. once_bool lets the blast kill Enemy1 at
-			// most once per Start, and only within 100 units of the drum.
-			if (explosion_bool == true && specific_enemy == false && Vector3.Distance (GameObject.FindGameObjectWithTag ("Enemy1").transform.position, 
-                                                                                   GameObject.FindGameObjectWithTag ("drum").transform.position) <= 100 && once_bool == true) {
+			// The && order matters: both FindGameObjectWithTag calls run only after a "drum" hit,
+			// while Enemy1 has not been shot directly and before the blast has killed it. once_bool
+			// lets the blast kill Enemy1 at most once per Start, and only within 100 units of the drum.
+			if (explosion_bool == true && specific_enemy == false && once_bool == true && Vector3.Distance (GameObject.FindGameObjectWithTag ("Enemy1").transform.position, 
+                                                                                   GameObject.FindGameObjectWithTag ("drum").transform.position) <= 100) {
 				HitEnemy1 ();
 				once_bool = false;
 			}
