@@ -26,6 +26,7 @@ public class GameplayGuiTests : ShooterLevel
     public void TheLevel1IntroRunsTenSecondsThenThePlayerAndTheHudComeOn()
     {
         BuildLevel("Level1");
+        Gun.currentRounds = 0;
         Step();
         Assert.False(player.activeSelf || fireGo.activeSelf || gui.Radar.activeSelf || gui.soldiertargethud.activeSelf);
         Assert.NotNull(Drawn(Style(37)));
@@ -40,6 +41,9 @@ public class GameplayGuiTests : ShooterLevel
         Assert.True(player.activeSelf && fireGo.activeSelf && gui.Radar.activeSelf && gui.soldiertargethud.activeSelf);
         Assert.Equal("True", PlayerPrefs.GetString("Availabel_Zoom"));
         Assert.Null(Drawn(Style(37)));
+        Step();
+        Assert.Equal(60, Gun.currentRounds);
+        Assert.Equal(20, soldier.animation["ShootFront"].layer);
         Assert.Empty(EngineHost.Errors);
     }
 
@@ -53,7 +57,7 @@ public class GameplayGuiTests : ShooterLevel
         Step();
         if (button) ClickOn(Style(37));
         else if (level == "Level1") Tap(120, 700);
-        Step();
+        Step(2); // the radar waits for the fire button's Start, a frame after it is on
         Assert.True(player.activeSelf && fireGo.activeSelf && gui.Radar.activeSelf);
         Assert.Equal("True", PlayerPrefs.GetString("Availabel_Zoom"));
         Assert.Empty(EngineHost.Errors);
@@ -162,9 +166,9 @@ public class GameplayGuiTests : ShooterLevel
         GameObject enemy = Enemy("Enemy2");
         Step();
         ClickOn(Style(37));
-        Step();
+        Step(2);
         EngineHost.Press("x");
-        Step(71);
+        Step(72); // the GUI, before the fire button, sees its levelbool a frame later
         Assert.False(PlayerPrefs.GetString("Level2") == "True" || gui.Loading_canvas.activeSelf);
         Step();
         Assert.False(enemy || weapon.activeSelf || fireGo.activeSelf);
@@ -185,7 +189,7 @@ public class GameplayGuiTests : ShooterLevel
     public void ClearingLevel2LeadsToLevel3()
     {
         BuildLevel("Level2", 2);
-        Step(2);
+        Step(3); // the fire button is on from the first frame and starts in the second
         Assert.Equal("True", PlayerPrefs.GetString("Level3"));
         Assert.True(weapon.activeSelf);
         Seconds(25.1f);

@@ -82,12 +82,13 @@ public abstract class ShooterLevel : Scene
         fire.Player = player;
     }
 
-    // The whole level: the fire button's part, then the level GUI with what it switches.
+    // The whole level: the level GUI first (so its Start switches the player and the fire button
+    // off before theirs), then the fire button's part, then what the GUI switches.
     protected void BuildLevel(string level, float playerToWeapon = 10)
     {
         EngineHost.SetLoadedLevel(level);
-        BuildFireButton(playerToWeapon);
         gui = Part<gameplayGUI>("GUI");
+        BuildFireButton(playerToWeapon);
         gui.myskin = skin;
         gui.Player = player;
         gui.Player_relative = control;

@@ -101,10 +101,11 @@ namespace UnityEngine
             List<MonoBehaviour> pending;
             while ((pending = Running().Where(b => !b.started).ToList()).Count > 0)
                 foreach (MonoBehaviour b in pending)
-                {
-                    b.started = true;
-                    Call(b, "Start");
-                }
+                    if (b.enabled && b.gameObject.activeInHierarchy) // else it starts once running again
+                    {
+                        b.started = true;
+                        Call(b, "Start");
+                    }
         }
 
         static void CallAll(string name)
