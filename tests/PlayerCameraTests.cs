@@ -148,6 +148,9 @@ public class PlayerCameraTests : Scene
         cam.transform.eulerAngles = new Vector3(20, 10, 0);
         cam.GetComponent<ObliqueNear>().plane = water.transform;
         Step(2);
+        cam.camera.fieldOfView = 30; // each frame starts from the camera's own projection
+        Step();
+        Assert.Equal(1 / MathF.Tan(15 * Mathf.Deg2Rad), cam.camera.projectionMatrix[1, 1], 4);
         foreach (Vector3 p in new[] { new Vector3(0, 2, 5), new Vector3(-3, 2, 20), new Vector3(1, 0, 15) })
         {
             Vector3 c = cam.camera.worldToCameraMatrix.MultiplyPoint(p);

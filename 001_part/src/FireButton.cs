@@ -216,6 +216,7 @@ public class FireButton : MonoBehaviour
 		btnHealthY = (int)(SH  * 0.065f);
 		
 		idleTimer = 0;
+		firingTimer = 0.3f;
 		aim = false;
 		reloading =false;
 		startFireSound = true;
@@ -342,10 +343,10 @@ public class FireButton : MonoBehaviour
 		
 			if (Application.platform == RuntimePlatform.WindowsEditor) {
 			
-				// Holding I, or having no rounds, starts a reload. Reload_Bool blocks firing and
-				// player movement until EnableRealod runs 2.5 s later, while the ammo itself
-				// refills at 1.5 s.
-				if (Input.GetKey (KeyCode.I) == true || Gun.currentRounds <= 0) {
+				// Holding I, or having no rounds, starts a reload. Reload_Bool blocks firing, player
+				// movement and another reload until EnableRealod runs 2.5 s later, while the ammo
+				// itself refills at 1.5 s.
+				if ((Input.GetKey (KeyCode.I) == true || Gun.currentRounds <= 0) && Reload_Bool == false) {
 				
 					lockIdleAnimation ();
 					Reload_Bool = true;
@@ -383,8 +384,8 @@ public class FireButton : MonoBehaviour
 						idleTimer += Time.deltaTime;
 				
 						// fire has just been set whenever health is above 0, so the timer counts
-						// down on firing frames. It is refilled to 0.3 only on a frame where
-						// neither aim nor fire is set.
+						// down on firing frames: firing holds for the first 0.3 s of a burst. It
+						// is refilled to 0.3 when X is let go.
 						if (aim || fire) {
 							firingTimer -= Time.deltaTime;
 							idleTimer = 0;
@@ -408,6 +409,7 @@ public class FireButton : MonoBehaviour
 			
 					fire = false;
 					firing = false;
+					firingTimer = 0.3f;
 					aimSelected = false;
 					GunFire.SetActiveRecursively (false);
 				}
@@ -417,7 +419,7 @@ public class FireButton : MonoBehaviour
 					// On devices the empty-magazine check sits inside the touch loop, so a reload
 					// only starts while at least one finger is down.
 					for (int i = 0; i < Input.touchCount; i++) {
-						if (Gun.currentRounds <= 0) {
+						if (Gun.currentRounds <= 0 && Reload_Bool == false) {
 				
 							Reload_Bool = true;
 							lockIdleAnimation ();
@@ -479,6 +481,7 @@ public class FireButton : MonoBehaviour
 					fireClicked = false;
 					fire = false;
 					firing = false;
+					firingTimer = 0.3f;
 					GunFire.SetActiveRecursively (false);
 				}
 			}

@@ -28,6 +28,7 @@ public class ObliqueNear : MonoBehaviour
 
     public virtual void OnPreCull()
     {
+        camera.ResetProjectionMatrix();
         Matrix4x4 m = camera.projectionMatrix;
         Matrix4x4 wm = camera.worldToCameraMatrix;
         Vector3 cpos = wm.MultiplyPoint(plane.position);

@@ -28,6 +28,7 @@ public class TankAI : MonoBehaviour
 	public GameObject Sound_Object;
 	public GameObject Sound_Object1;
 	public GameObject Sound_Object2;
+	private int Shot_Frame = -1;
 	
     public virtual void Start()
 	{
@@ -75,10 +76,12 @@ public class TankAI : MonoBehaviour
     public virtual void Attack()
 	{
 		// Time.frameCount counts rendered frames while this runs in FixedUpdate, so a shot fires
-		// only when a physics step lands on a frame that is a multiple of 100; the flame is hidden
-		// on every other step.
+		// only when a physics step lands on a frame that is a multiple of 100, and once in that
+		// frame however many steps it runs; the flame is hidden on every other step.
 		if(Time.frameCount % 100 == 0)
 		{
+			if(Shot_Frame == Time.frameCount) return;
+			Shot_Frame = Time.frameCount;
 			SparkClone = (GameObject)Instantiate(SparkPrefab, SparkPositionPoint.transform.position, Quaternion.identity);
 			Destroy(SparkClone.gameObject, 0.2f);
 			audio.PlayOneShot(MetalHitSound);

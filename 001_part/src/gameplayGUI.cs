@@ -222,8 +222,8 @@ public class gameplayGUI : MonoBehaviour
 			Invoke("Enable_Apache_Camera", 1f);
 		}
 		// Runs every frame once the intro ends, so the player, HUD and fire button are re-enabled
-		// repeatedly.
-		if (!(timer_animation > 0))
+		// repeatedly until the loading screen of a cleared level shows.
+		if (!(timer_animation > 0) && !Loading_canvas.activeSelf)
 		{
 			DeactivateCameraAnimation();
 		}
@@ -293,9 +293,9 @@ public class gameplayGUI : MonoBehaviour
 				levelclearbool = false;
 			}
 			Radar.SetActive(false);
-			// OnGUI runs several times per frame, so this accumulates faster than real time. The
-			// 25 s threshold is reached sooner than it reads.
-			time += Time.deltaTime;
+			// OnGUI runs several times per frame, so time is added in the repaint pass alone.
+			if (Event.current.type == EventType.Repaint)
+				time += Time.deltaTime;
 			if (!(time < 25))
 			{
 				Application.LoadLevel("Level2");
@@ -325,7 +325,8 @@ public class gameplayGUI : MonoBehaviour
 				levelclearbool = false;
 			}
 			Radar.SetActive(false);
-			time += Time.deltaTime;
+			if (Event.current.type == EventType.Repaint)
+				time += Time.deltaTime;
 			if (!(time < 25))
 			{
 				Application.LoadLevel("Level3");

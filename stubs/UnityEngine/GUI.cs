@@ -36,6 +36,16 @@ namespace UnityEngine
         }
     }
 
+    public enum EventType { Repaint }
+
+    // The event an OnGUI call handles. The stand-in runs one OnGUI pass a frame, which draws: a
+    // repaint.
+    public sealed class Event
+    {
+        public static readonly Event current = new Event();
+        public EventType type = EventType.Repaint;
+    }
+
     public static class GUI
     {
         static readonly GUISkin defaultSkin = new GUISkin();

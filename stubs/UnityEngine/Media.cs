@@ -59,6 +59,9 @@ namespace UnityEngine
             set { customProjection = value; }
         }
 
+        // Back to the projection from fieldOfView and the screen's aspect.
+        public void ResetProjectionMatrix() { customProjection = null; }
+
         // World to camera space, which looks down -z as OpenGL does.
         public Matrix4x4 worldToCameraMatrix
         {
