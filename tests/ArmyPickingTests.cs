@@ -20,10 +20,13 @@ public class ArmyPickingTests : JeepScene
         }
     }
 
+    // The pickup sound plays once as the jeep waits in a glow.
     void Visit(int glow, float seconds)
     {
+        EngineHost.TakeEvents();
         jeep.transform.position = new Vector3(0, 0, 50 * glow);
         Seconds(seconds);
+        Assert.Equal(1, EngineHost.Events.Count(e => e == "PlayOneShot GlowPickSound"));
     }
 
     // The skip button (style 25) ends the intro, the key (style 20) starts the engine.
@@ -125,12 +128,17 @@ public class ArmyPickingTests : JeepScene
         Level(typeof(ArmyPickingScript4));
         Glows(1);
         Step();
+        EngineHost.SetTouches(Finger(250, 220, TouchPhase.Began)); // on the key, hidden in the intro
+        Step();
+        Assert.False(G("Ignition_Sound").activeSelf);
         EngineHost.SetTouches(Finger(140, 120, TouchPhase.Began)); // on the skip rect
         Step();
         EngineHost.SetTouches();
         Assert.False(G("AutoTyping").activeSelf);
         Step();
-        ClickOn(ui.customStyles[60]);
+        EngineHost.SetTouches(Finger(250, 220, TouchPhase.Began)); // the key
+        Step();
+        EngineHost.SetTouches();
         Seconds(1);
         Step();
         Assert.True(car.enabled && G("Heli1").activeSelf && G("Heli3").activeSelf);
@@ -176,7 +184,9 @@ public class ArmyPickingTests : JeepScene
 
     [Theory]
     [InlineData(typeof(ArmyPickingScript1), 100f, "HitPoint", "HitPoint1", "Mine1")]
+    [InlineData(typeof(ArmyPickingScript1), 100f, "HitPoint1", "HitPoint", "Mine1")]
     [InlineData(typeof(ArmyPickingScript2), 70f, "HitPoint", "HitPoint1", "Mine1")]
+    [InlineData(typeof(ArmyPickingScript2), 70f, "HitPoint1", "HitPoint", "Mine1")]
     [InlineData(typeof(ArmyPickingScript3), 70f, "HitPoint3", "HitPoint4", "Mine2")]
     [InlineData(typeof(ArmyPickingScript5), 70f, "HitPoint", "HitPoint1", "Mine1")]
     public void AMineBlowsUpTheJeepAndDisarmsTheOthers(Type script, float warning, string mine, string other, string blast)
@@ -190,6 +200,8 @@ public class ArmyPickingTests : JeepScene
         G(mine).transform.position = new Vector3(0, 0, warning - 1);
         Step();
         Assert.Equal("Avoid Land Mines", Drawn(ui.customStyles[27]).text);
+        G(mine).transform.position = new Vector3(0, 0, 8);
+        Step(3);
         G(mine).transform.position = new Vector3(0, 0, 4);
         Step();
         Assert.All(wheels, w => Assert.Equal(100f, w.brakeTorque));
@@ -199,12 +211,12 @@ public class ArmyPickingTests : JeepScene
         Assert.False(G("ArmyJeepGameObject").activeSelf);
         Assert.NotNull(GameObject.Find(blast + "(Clone)"));
         Assert.NotNull(GameObject.Find("ArmyJeepDestructionPrefab(Clone)"));
+        Assert.Equal(1, EngineHost.Events.Count(e => e == "PlayOneShot BombExplosionSound"));
         Assert.Contains("Vibrate", EngineHost.TakeEvents());
         Assert.True(shake == null || shake.enabled);
-        int health = PlayerPrefs.GetInt("PlayerHealth");
-        Step();
-        Assert.Equal(health - 100, PlayerPrefs.GetInt("PlayerHealth"));
         Seconds(1);
+        Assert.DoesNotContain("Vibrate", EngineHost.Events);
+        Assert.Equal(0, PlayerPrefs.GetInt("PlayerHealth")); // 100 less, once
         Assert.True(shake == null || !shake.enabled);
         G(other).transform.position = jeep.transform.position;
         EngineHost.TakeEvents();

@@ -83,6 +83,11 @@ public class FpsLevelTests : FpsScene
         Assert.Equal(2, g.grenadeAmount);
         Assert.Equal(1, EngineHost.Events.Count(e => e == "PlayOneShot blast"));
         Assert.False(explosionGrenade.explosionDone);
+        gun.Clip = 1;
+        g.grenadeAmount = 0;
+        Step();
+        Assert.Equal(1, gun.Clip); // no grenade left to throw
+        Assert.False(g.animation.IsPlaying("pin"));
     }
 
     [Fact]
@@ -227,6 +232,8 @@ public class FpsLevelTests : FpsScene
             EngineHost.SetKey("f", true);
             Step(2);
             EngineHost.SetKey("f", false);
+            Step();
+            EngineHost.Press("f");
             Assert.Equal(new[] { "Screenshot1.png", "Screenshot2.png" }, Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(f => f));
             Assert.Equal(3, PlayerPrefs.GetInt("Screen"));
         }

@@ -244,6 +244,7 @@ public class GamePlayTests : FpsScene
         Assert.Equal(1, PlayerPrefs.GetInt("GameOver"));
         Assert.Equal(0, PlayerPrefs.GetInt("LevelClear"));
         Assert.Equal(15, PlayerPrefs.GetInt("Total_Killed"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Total_Player_Deaths"));
         Assert.Equal(0f, Time.timeScale);
         Assert.False(Controls);
         Assert.Null(Drawn(Style(0)));

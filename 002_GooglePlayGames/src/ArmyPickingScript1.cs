@@ -44,6 +44,8 @@ public class ArmyPickingScript1 : MonoBehaviour
 
 	bool ExplosionBool;
 	bool ExplosionBool1;
+	bool BombSoundBool;
+	bool BombSoundBool1;
 
 	public GameObject HitPoint;
 	public GameObject HitPoint1;
@@ -138,6 +140,7 @@ public class ArmyPickingScript1 : MonoBehaviour
 		PlayerPrefs.SetString ("CompleteObjectives", "False");
 		PlayerPrefs.SetString ("LevelComplete", "False");
 		PlayerPrefs.SetString ("EngineSound", "False");
+		PlayerPrefs.SetString ("NullBoolean", "False");
 
 		ArmyMan3.SetActive(false);
 
@@ -283,12 +286,12 @@ public class ArmyPickingScript1 : MonoBehaviour
 				PlayerPrefs.SetString("EnableBomb","False");
 			}
 			
-			// The sound plays on every frame within 10 units, not once.
-			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint.transform.position) <= 10.0f )
+			// The sound plays once, on the first frame within 10 units.
+			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint.transform.position) <= 10.0f && BombSoundBool == false)
 			{
 				
 				audio.PlayOneShot(BombExplosionSound, 2.0f);
-				
+				BombSoundBool = true;
 			}
 			
 			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint.transform.position) >= 100.0f )
@@ -311,9 +314,8 @@ public class ArmyPickingScript1 : MonoBehaviour
 
 
 
-		// Runs every frame for the second that ExplosionBool stays true, so the clone, the wreck
-		// prefab and the 100-point health loss repeat each frame until DisableExplosionBool clears
-		// the flag.
+		// Runs once when EnableExplosion sets ExplosionBool: the clone, the wreck prefab and the
+		// 100-point health loss; DisableExplosionBool stops the shake a second later.
 		if(ExplosionBool == true)
 		{
 			
@@ -327,6 +329,7 @@ public class ArmyPickingScript1 : MonoBehaviour
 			Handheld.Vibrate();
 			CameraShakeScript.enabled = true;
 			Invoke("DisableExplosionBool",1.0f);
+			ExplosionBool = false;
 		}
 		
 		
@@ -354,11 +357,11 @@ public class ArmyPickingScript1 : MonoBehaviour
 				PlayerPrefs.SetString("EnableBomb","False");
 			}
 			
-			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint1.transform.position) <= 10.0f )
+			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint1.transform.position) <= 10.0f && BombSoundBool1 == false)
 			{
 				
 				audio.PlayOneShot(BombExplosionSound, 2.0f);
-				
+				BombSoundBool1 = true;
 			}
 			
 			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint1.transform.position) >= 100.0f )
@@ -391,6 +394,7 @@ public class ArmyPickingScript1 : MonoBehaviour
 			Handheld.Vibrate();
 			CameraShakeScript.enabled = true;
 			Invoke("DisableExplosionBool1",1.0f);
+			ExplosionBool1 = false;
 		}
 
 	
@@ -494,8 +498,8 @@ public class ArmyPickingScript1 : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Called every physics step while the jeep stays inside a trigger, so sounds replay and timers
-	/// accumulate for as long as it stays.
+	/// Called every physics step while the jeep stays inside a trigger, so timers accumulate for as
+	/// long as it stays; the pickup sound plays as a stage's timer starts.
 	/// </summary>
 	void OnTriggerStay(Collider other)
 	{
@@ -503,7 +507,7 @@ public class ArmyPickingScript1 : MonoBehaviour
 		{
 			PlayerPrefs.SetInt ("Counter", 1);
 			PlayerPrefs.SetInt ("Counter1", 1);
-			audio.PlayOneShot(GlowPickSound, 1.0f);
+			if(time == 0) audio.PlayOneShot(GlowPickSound, 1.0f);
 			GlowPoint2.SetActive (true);
 			Camera.main.fieldOfView = 60 ;
 			GetComponent<CanControlScript>().Breakfunction();
@@ -515,7 +519,7 @@ public class ArmyPickingScript1 : MonoBehaviour
 		{
 			time = 0;
 			Camera.main.fieldOfView = 60 ;
-			audio.PlayOneShot(GlowPickSound, 1.0f);
+			if(time1 == 0) audio.PlayOneShot(GlowPickSound, 1.0f);
 			time1 = Time.deltaTime + time1;
 			GetComponent<CanControlScript>().Breakfunction();
 		}
@@ -555,7 +559,7 @@ public class ArmyPickingScript1 : MonoBehaviour
 		
 		
 		
-		if(EngineBool == true &&  GUI.Button(new Rect(SW * 0.15f - 25, SH * 0.7f - 25  ,SW * 0.15f, SH * 0.14f) , string.Empty,ArmyPickingSkin.customStyles[20]))
+		if(EngineBool == true &&  GUI.Button(new Rect(SW * 0.15f - 25, SH * 0.7f - 25  ,SW * 0.15f, SH * 0.14f) , string.Empty,ArmyPickingSkin.customStyles[20]) && KeyBool == true)
 		{
 			
 			

@@ -46,6 +46,8 @@ private GameObject ExplosionClone;
 private GameObject ExplosionClone1;
 private bool ExplosionBool;
 private bool ExplosionBool1;
+private bool BombSoundBool;
+private bool BombSoundBool1;
 
 public GameObject HitPoint;
 public GameObject HitPoint1;
@@ -136,6 +138,7 @@ ExplosionBool1=false;
 PlayerPrefs.SetString("LevelComplete","False");
 PlayerPrefs.SetString("StartButton","False");
 PlayerPrefs.SetString("EngineSound","False");
+PlayerPrefs.SetString("NullBoolean","False");
 ArmyManCamera.SetActive(false);
 Heliwingsrotate.enabled=false;
 HeliTranslateScript.enabled=false;
@@ -238,8 +241,8 @@ EnableMine=false;
 // Both mines check the same EnableBomb key. Once either mine sets it to False, both mines stop
 // detecting the jeep and stop raising the warning.
 if(PlayerPrefs.GetString("EnableBomb")=="True"){
-// The mine triggers within 5 units, the explosion sound plays within 10, and the warning shows
-// within 70.
+// The mine triggers within 5 units, the explosion sound plays once within 10, and the warning
+// shows within 70.
 if(Vector3.Distance(ArmyJeep.transform.position,HitPoint.transform.position)<=5f){
 EnableMine=true;
 GetComponent<CanControlScript>().Breakfunction();
@@ -247,8 +250,9 @@ transform.Translate(0,15*Time.deltaTime,0);
 transform.Rotate(0,0,25*Time.deltaTime);
 PlayerPrefs.SetString("EnableBomb","False");
 }
-if(Vector3.Distance(ArmyJeep.transform.position,HitPoint.transform.position)<=10f){
+if(Vector3.Distance(ArmyJeep.transform.position,HitPoint.transform.position)<=10f&&BombSoundBool==false){
 audio.PlayOneShot(BombExplosionSound,2);
+BombSoundBool=true;
 }
 
 if(Vector3.Distance(ArmyJeep.transform.position,HitPoint.transform.position)>=70f){
@@ -260,19 +264,20 @@ Danger_Bool=true;
 }
 }
 
-// This block runs every frame while ExplosionBool is true, until DisableExplosionBool clears it
-// one second after it was set.
+// This block runs once when EnableExplosion sets ExplosionBool; DisableExplosionBool stops the
+// shake one second later.
 if(ExplosionBool==true){
 ExplosionClone=Instantiate(Mine1,HitPoint.transform.position,Quaternion.identity) as GameObject;
 Camera.main.fieldOfView=80;
 Destroy(ExplosionClone,1f);
 Instantiate(ArmyJeepDestructionPrefab,ExplosionEndPoint.transform.position,Quaternion.identity);
 ArmyJeepGameObject.SetActive(false);
-// Each time this runs, it removes 100 from the stored health.
+// The blast removes 100 from the stored health.
 PlayerPrefs.SetInt("PlayerHealth",PlayerPrefs.GetInt("PlayerHealth")-100);
 Handheld.Vibrate();
 CameraShakeScript.enabled=true;
 Invoke("DisableExplosionBool",1f);
+ExplosionBool=false;
 }
 
 if(EnableMine1==true){
@@ -290,8 +295,9 @@ transform.Rotate(0,0,25*Time.deltaTime);
 PlayerPrefs.SetString("EnableBomb","False");
 }
 
-if(Vector3.Distance(ArmyJeep.transform.position,HitPoint1.transform.position)<=10f){
+if(Vector3.Distance(ArmyJeep.transform.position,HitPoint1.transform.position)<=10f&&BombSoundBool1==false){
 audio.PlayOneShot(BombExplosionSound,2);
+BombSoundBool1=true;
 }
 if(Vector3.Distance(ArmyJeep.transform.position,HitPoint1.transform.position)>=70f){
 Danger_Bool1=false;
@@ -310,6 +316,7 @@ PlayerPrefs.SetInt("PlayerHealth",PlayerPrefs.GetInt("PlayerHealth")-100);
 Handheld.Vibrate();
 CameraShakeScript.enabled=true;
 Invoke("DisableExplosionBool1",1f);
+ExplosionBool1=false;
 }
 
 if(PlayerPrefs.GetString("CanControls")=="True"){
@@ -429,7 +436,7 @@ void OnTriggerStay (Collider other){
 if(other.gameObject.tag=="Majic"){
 PlayerPrefs.SetInt("Counter",1);
 PlayerPrefs.SetInt("Counter1",1);
-audio.PlayOneShot(GlowPickSound);
+if(time==0) audio.PlayOneShot(GlowPickSound);
 GlowPoint2.SetActive(true);
 Camera.main.fieldOfView=70;
 GetComponent<CanControlScript>().Breakfunction();
@@ -439,7 +446,7 @@ time=Time.deltaTime+time;
 }
 
 else if(other.gameObject.tag=="Majic1"){
-audio.PlayOneShot(GlowPickSound);
+if(time1==0) audio.PlayOneShot(GlowPickSound);
 // Entering the second glow clears the first stage's timer, so the time>=3 branch stops running.
 time=0;
 GlowPoint3.SetActive(true);
@@ -451,7 +458,7 @@ GetComponent<CanControlScript>().Breakfunction();
 }
 
 else if(other.gameObject.tag=="Majic2"){
-audio.PlayOneShot(GlowPickSound);
+if(time2==0) audio.PlayOneShot(GlowPickSound);
 
 ArmyMan5.SetActive(false);
 GlowPoint4.SetActive(true);
@@ -464,7 +471,7 @@ PlayerPrefs.SetInt("Counter1",8);
 }
 
 else if(other.gameObject.tag=="Majic3"){
-audio.PlayOneShot(GlowPickSound);
+if(time3==0) audio.PlayOneShot(GlowPickSound);
 ArmyMan6.SetActive(false);
 GetComponent<CanControlScript>().Breakfunction();
 time2=0; 
@@ -495,7 +502,7 @@ pivotPoint=new Vector2(SW*0.15f,SH*0.7f);
 GUIUtility.RotateAroundPivot(rotAngle,pivotPoint);
 // The rectangle is shifted 25 pixels left and up from the pivot, so the button turns around a
 // point near its corner.
-if(EngineBool==true&&GUI.Button (new Rect(SW*0.15f-25,SH*0.7f-25,SW*0.15f,SH*0.14f),"",ArmyPickingSkin.customStyles[20]))
+if(EngineBool==true&&GUI.Button (new Rect(SW*0.15f-25,SH*0.7f-25,SW*0.15f,SH*0.14f),"",ArmyPickingSkin.customStyles[20])&&KeyBool==true)
 {
 rotAngle-=90;
 KeyBool=false;

@@ -48,6 +48,9 @@ public class ArmyPickingScript3 : MonoBehaviour {
 	private bool ExplosionBool3;
 	private bool ExplosionBool4;
 	private bool ExplosionBool5;
+	private bool BombSoundBool3;
+	private bool BombSoundBool4;
+	private bool BombSoundBool5;
 	private bool EnableMine3;
 	private bool EnableMine4;
 	private bool EnableMine5;
@@ -155,6 +158,7 @@ public class ArmyPickingScript3 : MonoBehaviour {
 		// scripts read them.
 		PlayerPrefs.SetString ("SoundBool", "False");
 		PlayerPrefs.SetString ("EngineSound", "False");
+		PlayerPrefs.SetString ("NullBoolean", "False");
 
 		//For Typing Bool...
 		AutoTyping.SetActive (true);
@@ -330,8 +334,9 @@ public class ArmyPickingScript3 : MonoBehaviour {
 				transform.Rotate (0, 0, 25 * Time.deltaTime);
 				PlayerPrefs.SetString ("EnableBomb", "False");
 			}
-			if (Vector3.Distance (ArmyJeep.transform.position, HitPoint3.transform.position) <= 10) {
+			if (Vector3.Distance (ArmyJeep.transform.position, HitPoint3.transform.position) <= 10 && !BombSoundBool3) {
 				audio.PlayOneShot (BombExplosionSound, 2f);
+				BombSoundBool3 = true;
 			}
 			
 			if (Vector3.Distance (ArmyJeep.transform.position, HitPoint3.transform.position) >= 70) {
@@ -344,8 +349,8 @@ public class ArmyPickingScript3 : MonoBehaviour {
 				Danger_Bool = true;
 			}
 		}
-		// Until DisableExplosionBool3 runs 0.5 seconds later, this block repeats every frame: it
-		// spawns the blast and a wreck prefab, hides the jeep and vibrates the device.
+		// Runs once when EnableExplosion3 sets ExplosionBool3: it spawns the blast and a wreck
+		// prefab, hides the jeep and vibrates the device.
 		if (ExplosionBool3) {
 			ExplosionClone = Instantiate (Mine2, HitPoint3.transform.position, Quaternion.identity)as GameObject;
 			Camera.main.fieldOfView = 80f;
@@ -355,7 +360,7 @@ public class ArmyPickingScript3 : MonoBehaviour {
 			 PlayerPrefs.SetInt ("PlayerHealth", PlayerPrefs.GetInt ("PlayerHealth") - 100);
 			Handheld.Vibrate ();
 			Invoke ("DisableExplosionBool3", .5f);
-	
+			ExplosionBool3 = false;
 		}
 
 		if (EnableMine4) {
@@ -371,8 +376,9 @@ public class ArmyPickingScript3 : MonoBehaviour {
 				transform.Rotate (0, 0, 25 * Time.deltaTime);
 				PlayerPrefs.SetString ("EnableBomb", "False");
 			}
-			if (Vector3.Distance (ArmyJeep.transform.position, HitPoint4.transform.position) <= 10) {
+			if (Vector3.Distance (ArmyJeep.transform.position, HitPoint4.transform.position) <= 10 && !BombSoundBool4) {
 				audio.PlayOneShot (BombExplosionSound, 2f);
+				BombSoundBool4 = true;
 			}
 			
 			if (Vector3.Distance (ArmyJeep.transform.position, HitPoint4.transform.position) >= 70) {
@@ -392,6 +398,7 @@ public class ArmyPickingScript3 : MonoBehaviour {
 			 PlayerPrefs.SetInt ("PlayerHealth", PlayerPrefs.GetInt ("PlayerHealth") - 100);
 			Handheld.Vibrate ();
 			Invoke ("DisableExplosionBool4", .5f);
+			ExplosionBool4 = false;
 		}
 
 		if (EnableMine5) {
@@ -407,8 +414,9 @@ public class ArmyPickingScript3 : MonoBehaviour {
 				transform.Rotate (0, 0, 25 * Time.deltaTime);
 				PlayerPrefs.SetString ("EnableBomb", "False");
 			}
-			if (Vector3.Distance (ArmyJeep.transform.position, HitPoint5.transform.position) <= 10) {
+			if (Vector3.Distance (ArmyJeep.transform.position, HitPoint5.transform.position) <= 10 && !BombSoundBool5) {
 				audio.PlayOneShot (BombExplosionSound, 2f);
+				BombSoundBool5 = true;
 			}
 			
 			if (Vector3.Distance (ArmyJeep.transform.position, HitPoint5.transform.position) >= 70) {
@@ -428,6 +436,7 @@ public class ArmyPickingScript3 : MonoBehaviour {
 			 PlayerPrefs.SetInt ("PlayerHealth", PlayerPrefs.GetInt ("PlayerHealth") - 100);
 			Handheld.Vibrate ();
 			Invoke ("DisableExplosionBool5", .5f);
+			ExplosionBool5 = false;
 		}
 				// The branches are tested in order, so a boundary value goes to the first match:
 				// exactly 15 runs the 5–15 branch and exactly 25 runs the 20–25 branch. Values
@@ -621,7 +630,7 @@ public class ArmyPickingScript3 : MonoBehaviour {
 	{
 		if(other.gameObject.tag == "Majic")
 		{
-			audio.PlayOneShot(GlowPickSound,1f);
+			if (time == 0) audio.PlayOneShot(GlowPickSound,1f);
 			PlayerPrefs.SetString("CompleteObjectives","False");			
 			PlayerPrefs.SetInt("Counter",1);
 			PlayerPrefs.SetInt ("Counter1", 1);
@@ -636,7 +645,7 @@ public class ArmyPickingScript3 : MonoBehaviour {
 		}
 		else if(other.gameObject.tag == "Majic1")
 		{
-			audio.PlayOneShot(GlowPickSound,1f);
+			if (time1 == 0) audio.PlayOneShot(GlowPickSound,1f);
 		
 			PlayerPrefs.SetString("StartButton","False");
 			PlayerPrefs.SetString("CompleteObjectives","False");
@@ -653,7 +662,7 @@ public class ArmyPickingScript3 : MonoBehaviour {
 		else if(other.gameObject.tag == "Majic2")
 		{
 
-			audio.PlayOneShot(GlowPickSound,1f);
+			if (time2 == 0) audio.PlayOneShot(GlowPickSound,1f);
 			PlayerPrefs.SetInt ("Counter1", 8);
 			PlayerPrefs.SetString("CompleteObjectives","False");
 			
@@ -670,7 +679,7 @@ public class ArmyPickingScript3 : MonoBehaviour {
 		}
 		else if(other.gameObject.tag == "Majic3")
 		{
-			audio.PlayOneShot(GlowPickSound,1f);
+			if (time3 == 0) audio.PlayOneShot(GlowPickSound,1f);
 			PlayerPrefs.SetString("StartButton","False");
 			PlayerPrefs.SetString("CompleteObjectives","True");
 			ArmyMan6.SetActive(false);
@@ -708,10 +717,10 @@ public class ArmyPickingScript3 : MonoBehaviour {
 				// This rotation applies to every GUI element drawn after it in this OnGUI call.
 				// Each engine press removes another 90 degrees from rotAngle.
 				GUIUtility.RotateAroundPivot(rotAngle, pivotPoint);
-				// The button is clickable only while EngineBool is true. EnableControls sets it to
+				// The button is drawn only while EngineBool is true. EnableControls sets it to
 				// false 1 second after the press, and Update sets it again each frame from
-				// "NullBoolean".
-				if(EngineBool && GUI.Button(new Rect(SW*0.15f-25, SH*0.7f-25, SW*0.15f,SH*0.14f),"",ArmyPickingSkin.customStyles[20])) 
+				// "NullBoolean". KeyBool lets the key turn once.
+				if(EngineBool && GUI.Button(new Rect(SW*0.15f-25, SH*0.7f-25, SW*0.15f,SH*0.14f),"",ArmyPickingSkin.customStyles[20]) && KeyBool) 
 				{
 					rotAngle -=90f;
 					KeyBool = false;

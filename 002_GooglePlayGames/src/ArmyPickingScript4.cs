@@ -95,18 +95,19 @@ public class ArmyPickingScript4 : MonoBehaviour {
 		PlayerPrefs.SetString ("EnableBomb", "True");
 		PlayerPrefs.SetString ("EnableBomb1", "True");
 		PlayerPrefs.SetString ("EngineSound", "False");
+		PlayerPrefs.SetString ("NullBoolean", "False");
 		GlowPoint1.SetActive (true);
 		ArmyManJeep1.SetActive (true);
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		if (TypingBool == true) {
+		if (TypingBool == true || KeyBool == true) {
 			for (int i = 0; i < Input.touchCount; i++) {
 				// Touch positions have their origin at the bottom-left, while GUI rects use the
 				// top-left, so y is flipped before testing the rects.
 				Vector2 point = new Vector2 (Input.GetTouch (i).position.x, Screen.height - Input.GetTouch (i).position.y);
-				if (skip_rect.Contains (point)) {
+				if (TypingBool == true && skip_rect.Contains (point)) {
 					if (Input.GetTouch (i).phase == TouchPhase.Began) {
 						EngineBool = true;
 						KeyBool = true;
@@ -114,7 +115,8 @@ public class ArmyPickingScript4 : MonoBehaviour {
 						PlayerPrefs.SetString ("NullBoolean", "True");
 					}
 				}
-				if (Engine_rect.Contains (point)) {
+				// The engine key answers once, after the intro, as its button in OnGUI does.
+				if (KeyBool == true && Engine_rect.Contains (point)) {
 					if (Input.GetTouch (i).phase == TouchPhase.Began) {
 						KeyBool = false;
 						Ignition_Sound.SetActive (true);
@@ -194,7 +196,7 @@ public class ArmyPickingScript4 : MonoBehaviour {
 		if (other.gameObject.tag == "Majic") {
 			PlayerPrefs.SetString ("CompleteObjectives", "False");
 			PlayerPrefs.SetString ("StartButton", "False");
-			audio.PlayOneShot (GlowPickSound, 1f);
+			if (time == 0) audio.PlayOneShot (GlowPickSound, 1f);
 			PlayerPrefs.SetInt ("Counter", 1);
 			PlayerPrefs.SetInt ("Counter1",1);
 			Camera.main.fieldOfView = 80f;
@@ -213,7 +215,7 @@ public class ArmyPickingScript4 : MonoBehaviour {
 		if (PlayerPrefs.GetString ("EngineSound") == "True" && PlayerPrefs.GetString("StartButton")== "True"  && Danger_Bool == false && Danger_Bool1 == false && Danger_Bool2 == false && Danger_Bool3 == true) {	
 		} 
 		if (EngineBool == true) {
-			if (GUI.Button (Engine_rect, string.Empty, ArmyPickingSkin.customStyles [60])) {
+			if (GUI.Button (Engine_rect, string.Empty, ArmyPickingSkin.customStyles [60]) && KeyBool == true) {
 				KeyBool = false;
 				Ignition_Sound.SetActive (true);
 				Invoke ("EnableControls", 1f);

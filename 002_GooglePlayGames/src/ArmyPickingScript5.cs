@@ -40,6 +40,9 @@ public class ArmyPickingScript5 : MonoBehaviour {
 	bool EnableMine;
 	bool EnableMine1;
 	bool EnableMine2;
+	bool BombSoundBool;
+	bool BombSoundBool1;
+	bool BombSoundBool2;
 	public GameObject ArmyManGlow2;
 	public GameObject ArmyManGlow3;
 	public GameObject ArmyManGlow4;
@@ -106,6 +109,7 @@ public class ArmyPickingScript5 : MonoBehaviour {
 		PlayerPrefs.SetString ("LevelComplete", "False");
 		PlayerPrefs.SetString ("StartButton", "False");
 		PlayerPrefs.SetString ("EngineSound", "False");
+		PlayerPrefs.SetString ("NullBoolean", "False");
 		ArmyManCamera.SetActive (false);
 		HeliTranslateScript.enabled = false;
 		Heliwingsrotate.enabled = false;
@@ -186,7 +190,7 @@ public class ArmyPickingScript5 : MonoBehaviour {
 		if (PlayerPrefs.GetString ("EnableBomb") == "True") {
 
 			// Ranges around each hit point: within 5 arms the mine, within 10 plays the blast
-			// sound every frame, and within 70 shows the warning. At exactly 70, both checks run
+			// sound once, and within 70 shows the warning. At exactly 70, both checks run
 			// and the later one sets the warning.
 			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint.transform.position) <= 5f)
 			{
@@ -198,9 +202,10 @@ public class ArmyPickingScript5 : MonoBehaviour {
 				transform.Rotate (0,0,25f * Time.deltaTime);  
 				PlayerPrefs.SetString ("EnableBomb", "False");
 			}
-			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint.transform.position) <= 10)
+			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint.transform.position) <= 10 && BombSoundBool == false)
 			{
 				audio.PlayOneShot (BombExplosionSound, 2f);  
+				BombSoundBool = true;
 			}
 			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint.transform.position) >= 70)
 			{
@@ -211,8 +216,8 @@ public class ArmyPickingScript5 : MonoBehaviour {
 				Danger_Bool = true;
 			}
 		}
-		// Runs every frame for the second before DisableExplosionBool fires, so effects, wrecks
-		// and the 100 health loss repeat once per frame.
+		// Runs once when EnableExplosion sets ExplosionBool: effects, wreck and the 100 health
+		// loss; DisableExplosionBool stops the shake a second later.
 		if(ExplosionBool == true)
 		{
 			ExplosionClone = Instantiate (Mine1, HitPoint.transform.position, Quaternion.identity)as GameObject;
@@ -225,6 +230,7 @@ public class ArmyPickingScript5 : MonoBehaviour {
 			Handheld.Vibrate();
 			CameraShakeScript.enabled = true;
 			Invoke("DisableExplosionBool",1f);
+			ExplosionBool = false;
 		}
 		if(EnableMine1 == true)
 		{
@@ -241,9 +247,10 @@ public class ArmyPickingScript5 : MonoBehaviour {
 				transform.Rotate (0,0,25f * Time.deltaTime);  
 				PlayerPrefs.SetString ("EnableBomb", "False");
 			}
-			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint1.transform.position) <= 10)
+			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint1.transform.position) <= 10 && BombSoundBool1 == false)
 			{
 				audio.PlayOneShot (BombExplosionSound, 2f);  
+				BombSoundBool1 = true;
 			}
 			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint1.transform.position) >= 70)
 			{
@@ -265,6 +272,7 @@ public class ArmyPickingScript5 : MonoBehaviour {
 			Handheld.Vibrate();
 			CameraShakeScript.enabled = true;
 			Invoke("DisableExplosionBool1",1f);
+			ExplosionBool1 = false;
 		}
 		if(EnableMine2 == true)
 		{
@@ -281,9 +289,10 @@ public class ArmyPickingScript5 : MonoBehaviour {
 				transform.Rotate (0,0,25f * Time.deltaTime);  
 				PlayerPrefs.SetString ("EnableBomb", "False");
 			}
-			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint2.transform.position) <= 10)
+			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint2.transform.position) <= 10 && BombSoundBool2 == false)
 			{
 				audio.PlayOneShot (BombExplosionSound, 2f);  
+				BombSoundBool2 = true;
 			}
 			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint2.transform.position) >= 70)
 			{
@@ -305,6 +314,7 @@ public class ArmyPickingScript5 : MonoBehaviour {
 			Handheld.Vibrate();
 			CameraShakeScript.enabled = true;
 			Invoke("DisableExplosionBool2",1f);
+			ExplosionBool2 = false;
 		}
 
 		if (PlayerPrefs.GetString ("CanControls") == "True") {
@@ -408,7 +418,7 @@ public class ArmyPickingScript5 : MonoBehaviour {
 		if (other.gameObject.tag == "Majic") {
 			PlayerPrefs.SetInt ("Counter", 1);
 			PlayerPrefs.SetInt ("Counter1",1);
-			audio.PlayOneShot (GlowPickSound, 1f);
+			if (time == 0) audio.PlayOneShot (GlowPickSound, 1f);
 			GlowPoint2.SetActive (true);
 			Camera.main.fieldOfView = 80f;
 			GetComponent<CanControlScript> ().Breakfunction ();
@@ -416,7 +426,7 @@ public class ArmyPickingScript5 : MonoBehaviour {
 			MainCamera.transform.Rotate (5 * Time.deltaTime, 0, 0);
 		}  else if (other.gameObject.tag == "Majic1") {
 			time = 0f;
-			audio.PlayOneShot (GlowPickSound, 1f);
+			if (time1 == 0) audio.PlayOneShot (GlowPickSound, 1f);
 			PlayerPrefs.SetInt ("Counter", 2);
 			Camera.main.fieldOfView = 80f;
 			time1 = Time.deltaTime + time1;
@@ -446,7 +456,7 @@ public class ArmyPickingScript5 : MonoBehaviour {
 		if (EngineBool == true) {
 			// The minus 25 is in pixels while the size scales with the screen, so the offset from
 			// the pivot changes with resolution.
-			if (GUI.Button (new Rect (SW * 0.15f - 25, SH * 0.7f - 25, SW * 0.15f, SH * 0.14f), string.Empty, ArmyPickingSkin.customStyles [20])) {
+			if (GUI.Button (new Rect (SW * 0.15f - 25, SH * 0.7f - 25, SW * 0.15f, SH * 0.14f), string.Empty, ArmyPickingSkin.customStyles [20]) && KeyBool == true) {
 				rotAngle -= 90;
 				KeyBool = false;
 				Ignition_Sound.SetActive (true);

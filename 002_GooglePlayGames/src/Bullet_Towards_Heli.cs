@@ -5,10 +5,9 @@ public class Bullet_Towards_Heli : MonoBehaviour {
 	public GameObject Helicopter ;
 
 	/// <summary>
-	/// The flag is static, so one bullet's hit stops or restarts every Bullet_Towards_Heli instance
-	/// at once, and each new instance's Start resets it to true.
+	/// Each bullet's own flag: a hit stops that bullet alone.
 	/// </summary>
-	public static bool Bullet_Bool;
+	public bool Bullet_Bool;
 
 	public GameObject Flame;
 

@@ -691,7 +691,7 @@ public class CanControlScript : MonoBehaviour {
                 GamePaused=false;
                 PauseBool=true;
                 Buttons.SetActive(true);
-                AudioListener.volume=1;
+                AudioListener.volume=PlayerPrefs.GetString("MusicOn")=="True" ? 1 : 0;
                 alarm.GetComponent<AudioSource>().mute=false;
                 FireScript.paused=false;
                 GetComponent<AudioSource>().mute=false;
@@ -784,7 +784,7 @@ public class CanControlScript : MonoBehaviour {
 
         // Reads the "LevelComplete" pref rather than the static LevelCompleted. This block runs
         // every OnGUI call, and OnGUI can run more than once per frame, so the 25-second counter
-        // is only approximate.
+        // counts in the repaint pass alone.
         if(PlayerPrefs.GetString("LevelComplete")=="True")
         {
             if(once)
@@ -804,7 +804,8 @@ public class CanControlScript : MonoBehaviour {
                 PlayerPrefs.SetString("Level5","True");
             }
             boxbool1=true;
-            time = time + Time.deltaTime;
+            if(Event.current.type==EventType.Repaint)
+                time = time + Time.deltaTime;
             Canvas_gameobject.SetActive (true);
             if(time>=25)
             {

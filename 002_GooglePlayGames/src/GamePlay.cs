@@ -597,10 +597,10 @@ public class GamePlay : MonoBehaviour
 
         if (PlayerPrefs.GetFloat("PHealth") <= 0f || CheckE.gameEnd)
         {
-            // once keeps the lifetime totals from being added more than once. It is shared with
-            // the branches below, so whichever runs first does the adding and sets once false;
-            // after that the death counter below never increases.
-            if (once)
+            // once keeps the lifetime totals from being added more than once. This block adds
+            // them for a cleared level; for a death the branch below adds them with the death
+            // counter.
+            if (once && CheckE.gameEnd)
             {
 
                 PlayerPrefs.SetInt("Total_Killed", PlayerPrefs.GetInt("Total_Killed") + PlayerPrefs.GetInt("Killed"));
@@ -725,9 +725,11 @@ public class GamePlay : MonoBehaviour
             {
 
                 // Time.deltaTime keeps running here because the clear branch never sets timeScale
-                // to 0. After 25 seconds, Level7 unlocks and loads Level8; any other level returns
-                // to the menu.
-                time = time + Time.deltaTime;
+                // to 0. It is added in the repaint pass alone, as OnGUI runs several times a frame.
+                // After 25 seconds, Level7 unlocks and loads Level8; any other level returns to the
+                // menu.
+                if (Event.current.type == EventType.Repaint)
+                    time = time + Time.deltaTime;
 
                 Canvas_GameObject.SetActive(true);
 

@@ -29,8 +29,8 @@ public class GrenadeAttack : MonoBehaviour
 		void Update ()
 		{
 				// done blocks a new throw until DrawG runs, and each throw takes one from both
-				// gun.Clip and grenadeAmount.
-				if (throwGrenade == true && done == true && gun.Clip > 0) {
+				// gun.Clip and grenadeAmount, so both must have one left.
+				if (throwGrenade == true && done == true && gun.Clip > 0 && grenadeAmount > 0) {
 						done = false;
 						throwGrenade = false;
 						animation.Play (pinPull.name);

@@ -185,7 +185,7 @@ public class MenuManager : MonoBehaviour {
 		hours = (timeConsumed / 3600) % 24;
 		minutes = (timeConsumed / 60) % 60;
 		seconds = (timeConsumed) % 60;
-		miliSeconds= (timeConsumed%1*100)%60;
+		miliSeconds= timeConsumed%1*100;
 		GUI.skin = guiSkin;
 
 		//Dynamic font resizing for mobile devices

@@ -24,9 +24,8 @@ public class takeScreenshot : MonoBehaviour {
 				Time.timeScale = 1;
 			}
 		}
-		// GetKey is true on every frame F is held, so each frame writes another numbered file at
-		// twice the resolution.
-		if(Input.GetKey(KeyCode.F))
+		// Each press of F writes one numbered file at twice the resolution.
+		if(Input.GetKeyDown(KeyCode.F))
 		{
 			Application.CaptureScreenshot("Screenshot" + PlayerPrefs.GetInt("Screen") + ".png",2);
 			print("Screen = " + PlayerPrefs.GetInt("Screen"));
