@@ -1,7 +1,7 @@
 using System.Linq;
 using UnityEngine;
 
-// The 001 shooter level as its scene holds it: the player with its soldier and joystick, the fire
+// The shooter level as its scene holds it: the player with its soldier and joystick, the fire
 // button, the main camera, the enemies under Enemies, the weapon; then the level GUI's objects.
 public abstract class ShooterLevel : Scene
 {
