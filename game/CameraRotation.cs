@@ -98,7 +98,7 @@ public partial class CameraRotation : MonoBehaviour
 
         // Takes the current tilt as the neutral pose, so later readings are relative to how the
         // device was held at Start.
-        rotateQuaternion = UnityEngine.Quaternion.FromToRotation(new UnityEngine.Vector3(0, 0, (- 1)), accelerationSnapshot);
+        rotateQuaternion = UnityEngine.Quaternion.FromToRotation(new UnityEngine.Vector3(0, 0, -1), accelerationSnapshot);
 
         UnityEngine.Matrix4x4 matrix;
 
@@ -110,9 +110,6 @@ public partial class CameraRotation : MonoBehaviour
 
     public virtual UnityEngine.Vector3 getAccelerometer(UnityEngine.Vector3 accelerator)
     {
-        UnityEngine.Vector3 accelerationSnapshot;
-
-        accelerationSnapshot = this.calibrationMatrix.MultiplyVector(accelerator);
-        return accelerationSnapshot;
+        return this.calibrationMatrix.MultiplyVector(accelerator);
     }
 }

@@ -233,23 +233,13 @@ public class FireButton : MonoBehaviour
 		rect_back = new Rect (SW * 0.25f, SH * 0.85f, SW * 0.18f, SH * 0.15f);
 		rect_camera = new Rect (Screen.width * 0.76f, Screen.height * 0.02f, Screen.width * 0.05f, Screen.height * 0.075f);
 		
-		float xPos1 = Screen.width * 0.8f;
-		// pixelInset is a struct, so each field change is a copy-modify-write back. The height
+		// pixelInset is a struct, so its fields are set on a copy that is written back. The height
 		// uses Screen.width so the inset stays square.
 		Rect inset = guiTexture.pixelInset;
-		inset.x = xPos1;
-		guiTexture.pixelInset = inset;
-		float yPos1 = Screen.height * 0.1f;
-		inset = guiTexture.pixelInset;
-		inset.y = yPos1;
-		guiTexture.pixelInset = inset;
-		float xSiz2 = Screen.width * 0.1f;
-		inset = guiTexture.pixelInset;
-		inset.width = xSiz2;
-		guiTexture.pixelInset = inset;
-		float ySiz3 = Screen.width * 0.1f;
-		inset = guiTexture.pixelInset;
-		inset.height = ySiz3;
+		inset.x = Screen.width * 0.8f;
+		inset.y = Screen.height * 0.1f;
+		inset.width = Screen.width * 0.1f;
+		inset.height = Screen.width * 0.1f;
 		guiTexture.pixelInset = inset;
 		
 		// Layer 20 puts the shooting clip above lower animation layers, so it overrides them while
@@ -392,7 +382,7 @@ public class FireButton : MonoBehaviour
 						} else
 							firingTimer = 0.3f;
 				
-						firing = firingTimer > 0 && fire ? true : false;
+						firing = firingTimer > 0 && fire;
 				
 						if (fireClicked && weaponSystem.currentGun != null) {
 							weaponSystem.currentGun.fire = firing;
@@ -465,7 +455,7 @@ public class FireButton : MonoBehaviour
 						} else
 							firingTimer = 0.3f;
 				
-						firing = firingTimer > 0 && fire ? true : false;
+						firing = firingTimer > 0 && fire;
 						if (weaponSystem.currentGun != null) {
 					
 							weaponSystem.currentGun.fire = firing;

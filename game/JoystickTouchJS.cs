@@ -158,15 +158,11 @@ public class JoystickTouchJS : MonoBehaviour
             if( int.TryParse( rightFingerID, out rightFingerIDOut ) )
             if( Input.GetTouch( i ).fingerId == int.Parse( rightFingerID ) )
             {
-                float deltaX = 0;
                 // Lerp from 0 scales the delta by deltaTime*30, about 0.5 at 60 fps. Lerp clamps t
                 // at 1, so at 30 fps or slower the full delta passes. Screen y feeds vertical and
                 // x feeds horizontal.
-                deltaX = Mathf.Lerp( deltaX, Input.GetTouch( i ).deltaPosition.y, Time.deltaTime*30 );
-                float deltaZ = 0;
-                deltaZ = Mathf.Lerp( deltaZ, Input.GetTouch( i ).deltaPosition.x, Time.deltaTime*30 );
-                rightVerticalInput = 1*deltaX;
-                rightHorizontalInput = 1*deltaZ;
+                rightVerticalInput = Mathf.Lerp( 0, Input.GetTouch( i ).deltaPosition.y, Time.deltaTime*30 );
+                rightHorizontalInput = Mathf.Lerp( 0, Input.GetTouch( i ).deltaPosition.x, Time.deltaTime*30 );
             }
             if( Input.GetTouch( i ).phase == TouchPhase.Ended || Input.GetTouch( i ).phase == TouchPhase.Canceled )
             {

@@ -54,13 +54,13 @@ public partial class RocketLauncherAI : MonoBehaviour
             obj = (GameObject)UnityEngine.Object.Instantiate(this.sphere, this.flamePos.transform.position, Quaternion.identity);
             // Direction is unnormalised, so launch force grows with distance: a player 10 units
             // away gets ten times the push of one 1 unit away.
-            shootDir = ((GameObject.Find("Player").transform.position + new Vector3(0, 0, 0)) - obj.transform.position);
+            shootDir = GameObject.Find("Player").transform.position - obj.transform.position;
             obj.transform.LookAt(GameObject.Find("Player").transform.position);
 
             obj.rigidbody.AddForce((shootDir * 250));
 
             // Each projectile is removed after 3 seconds whether or not it hits anything.
-            UnityEngine.Object.Destroy(obj.gameObject, 3.0F);
+            UnityEngine.Object.Destroy(obj, 3.0F);
 
             this.audio.PlayOneShot(EnemyGunSound);
         }

@@ -83,15 +83,15 @@ public class TankAI : MonoBehaviour
 			if(Shot_Frame == Time.frameCount) return;
 			Shot_Frame = Time.frameCount;
 			SparkClone = (GameObject)Instantiate(SparkPrefab, SparkPositionPoint.transform.position, Quaternion.identity);
-			Destroy(SparkClone.gameObject, 0.2f);
+			Destroy(SparkClone, 0.2f);
 			audio.PlayOneShot(MetalHitSound);
 			var Sphere = (GameObject)Instantiate(sphere, flamePos.transform.position, Quaternion.identity);
-			var Direction = GameObject.Find("Player").transform.position + new Vector3(0, 0, 0) - Sphere.transform.position;
+			var Direction = GameObject.Find("Player").transform.position - Sphere.transform.position;
 			Sphere.transform.LookAt(GameObject.Find("Player").transform.position);
 			// Force scales with the distance to the player, so farther targets get a harder push;
 			// 10 units away gives a force of 1000.
 			Sphere.rigidbody.AddForce(Direction * 100);
-			Destroy(Sphere.gameObject, 2f);
+			Destroy(Sphere, 2f);
 			audio.PlayOneShot(GunSound);
 			flame.SetActive(true);
 		}else flame.SetActive(false);
