@@ -220,7 +220,7 @@ public class FireButton : MonoBehaviour
 		aim = false;
 		reloading =false;
 		startFireSound = true;
-		MAX_HEALTH = 1000;
+		MAX_HEALTH = INITIAL_HEALTH;
 		// The size uses SH on both axes so the button stays square. At 1280x800: x = 1280-189.6 =
 		// 1090.4, y = 80, side = 172.8.
 		rectFire = new Rect (SW - SH * 0.237f, SH - SH  * 0.9f, SH * 0.216f, SH * 0.216f);
@@ -569,7 +569,7 @@ public class FireButton : MonoBehaviour
 		if (show_resume == true) {
 			if (GUI.Button (new Rect (Screen.width * 0.3f, Screen.height * 0.45f, Screen.width * 0.35f, Screen.height * 0.25f), "", myskin.customStyles [40])) {
 			
-				MAX_HEALTH = 1000;
+				MAX_HEALTH = INITIAL_HEALTH;
 				show_resume = false;
 			}
 		}
@@ -596,7 +596,7 @@ public class FireButton : MonoBehaviour
 		
 
 		if (pausebool == true && zoom_bool == false && Objective_Bool == false) {
-			if (GUI.Button (new Rect (SW * 0.825f, SH * 0.01f, SW * 0.05f, SH * 0.1f), "", myskin.customStyles [44]) || Input.GetKey (KeyCode.O))
+			if (GUI.Button (rect_objective, "", myskin.customStyles [44]) || Input.GetKey (KeyCode.O))
 				Objective_Bool = true;
 		}
 		
@@ -618,7 +618,7 @@ public class FireButton : MonoBehaviour
 
 		
 		if (Objective_Bool == true)
-			if (GUI.Button (new Rect (SW * 0.25f, SH * 0.85f, SW * 0.18f, SH * 0.15f), "", myskin.customStyles [59]))
+			if (GUI.Button (rect_back, "", myskin.customStyles [59]))
 				Objective_Bool = false;
 		
 		
@@ -661,7 +661,7 @@ public class FireButton : MonoBehaviour
 		}
 		
 		if (pausebool == true && Objective_Bool == false && zoom_bool == false)
-			if (GUI.Button (new Rect (SW * 0.9f, SH * 0.02f, SW * 0.05f, SH * 0.08f), "", myskin.customStyles [31])) {
+			if (GUI.Button (rect_pause, "", myskin.customStyles [31])) {
 				Pause = true;
 				pausebool = false;
 			}

@@ -85,8 +85,8 @@ public class gameplayGUI : MonoBehaviour
 	{
 		Loading_canvas.SetActive(false);
 		once = true;
-		// Same rect as the skip button drawn in OnGUI. It is tested in GUI coordinates, so touch Y
-		// is flipped below.
+		// The skip button, drawn in OnGUI. Update tests touches against it in GUI coordinates, so
+		// touch Y is flipped there.
 		Skip_Rect = new Rect(SW * 0.05f, SH * 0.8f, SW * 0.1f, SH * 0.13f);
 		Disable_Bazoka = true;
 		Damage_Heli.SetActive(false);
@@ -258,7 +258,7 @@ public class gameplayGUI : MonoBehaviour
 	{
 		if (timer_animation > 0)
 		{
-			if (GUI.Button(new Rect(SW * 0.05f, SH * 0.8f, SW * 0.1f, SH * 0.13f), string.Empty, myskin.customStyles[37]))
+			if (GUI.Button(Skip_Rect, string.Empty, myskin.customStyles[37]))
 			{
 				timer_animation = 0;
 			}
