@@ -271,7 +271,7 @@ public class CanControlScript : MonoBehaviour {
 
         // Speed comes from the front-left wheel's rpm alone. With radius 0.5 and 500 rpm this
         // gives 6 * 0.5 * 500 * 60 / 1000 = 90, rounded. Reverse rpm gives a negative value, which
-        // lines 238-241 turn positive on the next frame, after the pitch has been set from it.
+        // the sign check above turns positive on the next frame, after the pitch is set from it.
         CurrentSpeed = 6 * FL.radius * FL.rpm * 60 / 1000;
         CurrentSpeed = Mathf.Round(CurrentSpeed);
         // Dividing by 20 maps the wheel sprite's rotation to wheel steering. At SteerMaxAngle 500
@@ -292,7 +292,7 @@ public class CanControlScript : MonoBehaviour {
                 Reverse = !Reverse;
                 if(CurrentSpeed > ReverseTopSpeed)
                 {
-                    // Torque is scaled by the fixed physics step, while the touch path at line 389
+                    // Torque is scaled by the fixed physics step, while the touch path below
                     // uses the frame time. The same press can push with different force depending
                     // on frame rate.
                     FL.motorTorque  = -500*Time.fixedDeltaTime;
@@ -332,7 +332,7 @@ public class CanControlScript : MonoBehaviour {
             }
 
             // The accelerate check runs after the reverse check and can overwrite its torque in
-            // the same frame. CurrentSpeed is never negative here, so the brake branch at 327 does
+            // the same frame. CurrentSpeed is never negative here, so the brake branch below does
             // not fire.
             if(Input.GetMouseButton(0)&&AccTexture.HitTest(Input.mousePosition) && DisableButtons==false)
             {
