@@ -638,10 +638,10 @@ public class CanControlScript : MonoBehaviour {
         PlayerPrefs.SetString("StartButton","False");
     }
 
-    void OnCollisionEnter (Collision box)
+    void OnCollisionEnter (Collision other)
     {
 
-        if(box.gameObject.tag!="Terrain" && box.gameObject.tag!="Road" && box.gameObject.tag!="Bullet1")
+        if(other.gameObject.tag!="Terrain" && other.gameObject.tag!="Road" && other.gameObject.tag!="Bullet1")
         {
             GetComponent<AudioSource>().PlayOneShot(CarCrash);
             // Any collision other than terrain, road or "Bullet1" costs 25 health, so four hits

@@ -175,9 +175,9 @@ public class GamePlay : MonoBehaviour
             {
                 // Touch positions have their origin at the bottom-left, so Y is flipped to match
                 // Pause_rect.
-                Vector2 vtx = new Vector2(Input.GetTouch(i).position.x, Screen.height - Input.GetTouch(i).position.y);
+                Vector2 point = new Vector2(Input.GetTouch(i).position.x, Screen.height - Input.GetTouch(i).position.y);
 
-                if (Pause_rect.Contains(vtx))
+                if (Pause_rect.Contains(point))
                 {
                     if (Input.GetTouch(i).phase == TouchPhase.Began)
                     {

@@ -7,7 +7,7 @@ using UnityEngine;
 public class PickGuns : MonoBehaviour {
 	
 	private GunHanddle gunhanddle;
-	private bool yes;
+	private bool playerInside;
 	private bool ammoUsed;
 	private Gun gun;
 	
@@ -28,26 +28,26 @@ public class PickGuns : MonoBehaviour {
 	
 	void OnTriggerExit(Collider other){
 		if(other.tag == "Player"){
-			yes = false;
+			playerInside = false;
 		}
 	}
 	void OnTriggerStay(Collider other){
 		if(other.tag == "Player"){
-			yes = true;
+			playerInside = true;
 		}
 	}
 	
 	void OnGUI(){
 		
-		if(yes && !ammoUsed){
+		if(playerInside && !ammoUsed){
 			Screen.showCursor = true;
 			if(GUI.Button(new Rect(0,Screen.height * 0.6f,Screen.width * 0.1f,Screen.height * 0.1f),dis))
 			{
 				GamePlay.gotAmmo = true;
 				
 				// Each switch activates another gun, so Gun is found again after every switch.
-				// Index a restores the player's own gun at the end.
-				int a = GunHanddle.GunIndex;
+				// ownGunIndex restores the player's own gun at the end.
+				int ownGunIndex = GunHanddle.GunIndex;
 				
 				gunhanddle.SwitchGun(3);
 				gun = FindObjectOfType(typeof(Gun)) as Gun;
@@ -65,10 +65,10 @@ public class PickGuns : MonoBehaviour {
 				gun = FindObjectOfType(typeof(Gun)) as Gun;
 				gun.AmmoPack += 12;
 				
-				gunhanddle.SwitchGun(a);
+				gunhanddle.SwitchGun(ownGunIndex);
 				gun = FindObjectOfType(typeof(Gun)) as Gun;	
 				
-				yes = false;
+				playerInside = false;
 				// ammoUsed and the deactivation below stop a second grant.
 				ammoUsed = true;
 				

@@ -48,19 +48,19 @@ public partial class RocketLauncherAI : MonoBehaviour
         // rate depends on frame rate.
         if (Time.frameCount % 150 == 0)
         {
-            GameObject obj;
+            GameObject projectile;
             Vector3 shootDir;
 
-            obj = (GameObject)UnityEngine.Object.Instantiate(this.sphere, this.flamePos.transform.position, Quaternion.identity);
+            projectile = (GameObject)UnityEngine.Object.Instantiate(this.sphere, this.flamePos.transform.position, Quaternion.identity);
             // Direction is unnormalised, so launch force grows with distance: a player 10 units
             // away gets ten times the push of one 1 unit away.
-            shootDir = GameObject.Find("Player").transform.position - obj.transform.position;
-            obj.transform.LookAt(GameObject.Find("Player").transform.position);
+            shootDir = GameObject.Find("Player").transform.position - projectile.transform.position;
+            projectile.transform.LookAt(GameObject.Find("Player").transform.position);
 
-            obj.rigidbody.AddForce((shootDir * 250));
+            projectile.rigidbody.AddForce((shootDir * 250));
 
             // Each projectile is removed after 3 seconds whether or not it hits anything.
-            UnityEngine.Object.Destroy(obj, 3.0F);
+            UnityEngine.Object.Destroy(projectile, 3.0F);
 
             this.audio.PlayOneShot(EnemyGunSound);
         }
