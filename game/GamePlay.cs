@@ -597,18 +597,6 @@ public class GamePlay : MonoBehaviour
 
         if (PlayerPrefs.GetFloat("PHealth") <= 0f || CheckE.gameEnd)
         {
-            // once keeps the lifetime totals from being added more than once. This block adds
-            // them for a cleared level; for a death the branch below adds them with the death
-            // counter.
-            if (once && CheckE.gameEnd)
-            {
-
-                PlayerPrefs.SetInt("Total_Killed", PlayerPrefs.GetInt("Total_Killed") + PlayerPrefs.GetInt("Killed"));
-                PlayerPrefs.SetInt("Total_Bullets_Counter", PlayerPrefs.GetInt("Total_Bullets_Counter") + PlayerPrefs.GetInt("Bullets_Counter"));
-                PlayerPrefs.SetFloat("Total_Timer", PlayerPrefs.GetFloat("Total_Timer") + PlayerPrefs.GetFloat("Timer_Game"));
-                PlayerPrefs.Save();
-                once = false;
-            }
             PlayerPrefs.SetString("PauseClicked", "True");
             AudioListener.volume = 0;
             GameOverBool = true;
