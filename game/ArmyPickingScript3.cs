@@ -359,7 +359,6 @@ public class ArmyPickingScript3 : MonoBehaviour {
 			ArmyJeepGameObject.SetActive (false);	
 			 PlayerPrefs.SetInt ("PlayerHealth", PlayerPrefs.GetInt ("PlayerHealth") - 100);
 			Handheld.Vibrate ();
-			Invoke ("DisableExplosionBool3", .5f);
 			ExplosionBool3 = false;
 		}
 
@@ -397,7 +396,6 @@ public class ArmyPickingScript3 : MonoBehaviour {
 			ArmyJeepGameObject.SetActive (false);	
 			 PlayerPrefs.SetInt ("PlayerHealth", PlayerPrefs.GetInt ("PlayerHealth") - 100);
 			Handheld.Vibrate ();
-			Invoke ("DisableExplosionBool4", .5f);
 			ExplosionBool4 = false;
 		}
 
@@ -435,7 +433,6 @@ public class ArmyPickingScript3 : MonoBehaviour {
 			ArmyJeepGameObject.SetActive (false);	
 			 PlayerPrefs.SetInt ("PlayerHealth", PlayerPrefs.GetInt ("PlayerHealth") - 100);
 			Handheld.Vibrate ();
-			Invoke ("DisableExplosionBool5", .5f);
 			ExplosionBool5 = false;
 		}
 				// The branches are tested in order, so a boundary value goes to the first match:
@@ -599,31 +596,15 @@ public class ArmyPickingScript3 : MonoBehaviour {
 		ExplosionBool3 = true;
 		EnableMine3 = false;
 	}
-	private void DisableExplosionBool3()
-	{
-		ExplosionBool3 = false;
-		
-	}
-
 	private void EnableExplosion4()
 	{
 		ExplosionBool4 = true;
 		EnableMine4 = false;
 	}
-	private void DisableExplosionBool4()
-	{
-		ExplosionBool4 = false;
-		
-	}
-
 	private void EnableExplosion5()
 	{
 		ExplosionBool5 = true;
 		EnableMine5 = false;
-	}
-	private void DisableExplosionBool5()
-	{
-		ExplosionBool5 = false;
 	}
 
 	void OnTriggerStay(Collider other)
