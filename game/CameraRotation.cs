@@ -1,8 +1,8 @@
 using UnityEngine;
 
 [System.Serializable]
-[UnityEngine.AddComponentMenu("Camera-Control/Key Mouse Orbit")]
-public partial class CameraRotation : MonoBehaviour
+[AddComponentMenu("Camera-Control/Key Mouse Orbit")]
+public class CameraRotation : MonoBehaviour
 {
     public Transform target;
     public float distanceMin;
@@ -15,7 +15,7 @@ public partial class CameraRotation : MonoBehaviour
     private float distanceCurrent;
     private bool left;
     private bool right;
-    private UnityEngine.Matrix4x4 calibrationMatrix;
+    private Matrix4x4 calibrationMatrix;
 
     public CameraRotation()
     {
@@ -29,7 +29,7 @@ public partial class CameraRotation : MonoBehaviour
     public virtual void Start()
     {
         calibrateAccelerometer();
-        UnityEngine.Vector3 angles;
+        Vector3 angles;
 
         angles = this.transform.eulerAngles;
         this.x = angles.y;
@@ -56,15 +56,15 @@ public partial class CameraRotation : MonoBehaviour
 
             // Scrolling up lowers the distance (zooms in); the clamp keeps it within 10..15 by
             // default.
-            this.distanceCurrent = (this.distanceCurrent - UnityEngine.Input.GetAxis("Mouse ScrollWheel"));
-            this.distanceCurrent = UnityEngine.Mathf.Clamp(this.distanceCurrent, this.distanceMin, this.distanceMax);
+            this.distanceCurrent = (this.distanceCurrent - Input.GetAxis("Mouse ScrollWheel"));
+            this.distanceCurrent = Mathf.Clamp(this.distanceCurrent, this.distanceMin, this.distanceMax);
             this.y = CameraRotation.ClampAngle(this.y, this.yMinLimit, this.yMaxLimit);
 
-            UnityEngine.Quaternion rotation;
-            UnityEngine.Vector3 position;
+            Quaternion rotation;
+            Vector3 position;
 
-            rotation = UnityEngine.Quaternion.Euler(this.y, this.x, 0);
-            position = ((rotation * new UnityEngine.Vector3(0, 0, -this.distanceCurrent)) + this.target.position);
+            rotation = Quaternion.Euler(this.y, this.x, 0);
+            position = ((rotation * new Vector3(0, 0, -this.distanceCurrent)) + this.target.position);
 
             this.transform.rotation = rotation;
             this.transform.position = position;
@@ -86,29 +86,29 @@ public partial class CameraRotation : MonoBehaviour
             angle -= 360;
         }
 
-        return UnityEngine.Mathf.Clamp(angle, min, max);
+        return Mathf.Clamp(angle, min, max);
     }
 
     public virtual void calibrateAccelerometer()
     {
-        UnityEngine.Vector3 accelerationSnapshot;
+        Vector3 accelerationSnapshot;
 
-        accelerationSnapshot = UnityEngine.Input.acceleration;
-        UnityEngine.Quaternion rotateQuaternion;
+        accelerationSnapshot = Input.acceleration;
+        Quaternion rotateQuaternion;
 
         // Takes the current tilt as the neutral pose, so later readings are relative to how the
         // device was held at Start.
-        rotateQuaternion = UnityEngine.Quaternion.FromToRotation(new UnityEngine.Vector3(0, 0, -1), accelerationSnapshot);
+        rotateQuaternion = Quaternion.FromToRotation(new Vector3(0, 0, -1), accelerationSnapshot);
 
-        UnityEngine.Matrix4x4 matrix;
+        Matrix4x4 matrix;
 
-        matrix = UnityEngine.Matrix4x4.TRS(UnityEngine.Vector3.zero, rotateQuaternion, new UnityEngine.Vector3(1, 1, 1));
+        matrix = Matrix4x4.TRS(Vector3.zero, rotateQuaternion, new Vector3(1, 1, 1));
         // The inverse undoes the snapshot rotation; getAccelerometer applies it to map raw
         // readings into that neutral frame.
         this.calibrationMatrix = matrix.inverse;
     }
 
-    public virtual UnityEngine.Vector3 getAccelerometer(UnityEngine.Vector3 accelerator)
+    public virtual Vector3 getAccelerometer(Vector3 accelerator)
     {
         return this.calibrationMatrix.MultiplyVector(accelerator);
     }

@@ -1,12 +1,12 @@
 using UnityEngine;
 
 [System.Serializable]
-public partial class NavMeshJava : MonoBehaviour
+public class NavMeshJava : MonoBehaviour
 {
     public Transform target;
     public bool dead;
 
-    private UnityEngine.NavMeshAgent agent;
+    private NavMeshAgent agent;
 
     public GUISkin skin;
     public GUIStyle style;
@@ -20,7 +20,7 @@ public partial class NavMeshJava : MonoBehaviour
     public virtual void Start()
     {
         this.dead = false;
-        this.agent = ((UnityEngine.NavMeshAgent)(this.GetComponent(typeof(UnityEngine.NavMeshAgent))));
+        this.agent = this.GetComponent<NavMeshAgent>();
     }
 
     public virtual void Update()

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public partial class RocketLauncherAI : MonoBehaviour
+public class RocketLauncherAI : MonoBehaviour
 {
     public AnimationClip attackAnim;
     public AnimationClip idleAnim;
@@ -51,7 +51,7 @@ public partial class RocketLauncherAI : MonoBehaviour
             GameObject projectile;
             Vector3 shootDir;
 
-            projectile = (GameObject)UnityEngine.Object.Instantiate(this.sphere, this.flamePos.transform.position, Quaternion.identity);
+            projectile = (GameObject)Instantiate(this.sphere, this.flamePos.transform.position, Quaternion.identity);
             // Direction is unnormalised, so launch force grows with distance: a player 10 units
             // away gets ten times the push of one 1 unit away.
             shootDir = GameObject.Find("Player").transform.position - projectile.transform.position;
@@ -60,7 +60,7 @@ public partial class RocketLauncherAI : MonoBehaviour
             projectile.rigidbody.AddForce((shootDir * 250));
 
             // Each projectile is removed after 3 seconds whether or not it hits anything.
-            UnityEngine.Object.Destroy(projectile, 3.0F);
+            Destroy(projectile, 3.0F);
 
             this.audio.PlayOneShot(EnemyGunSound);
         }
