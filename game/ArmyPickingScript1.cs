@@ -109,7 +109,7 @@ public class ArmyPickingScript1 : MonoBehaviour
 		min = 0;
 		// Countdown of 180 seconds, shown as 3:0; it only runs once EngineSound is "True".
 		timer = 180;
-		sec = (0);
+		sec = 0;
 		CanControlScript.GameOver = false;
 		Apache1.SetActive(false);
 		Apache2.SetActive(false);

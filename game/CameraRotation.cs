@@ -56,7 +56,7 @@ public class CameraRotation : MonoBehaviour
 
             // Scrolling up lowers the distance (zooms in); the clamp keeps it within 10..15 by
             // default.
-            this.distanceCurrent = (this.distanceCurrent - Input.GetAxis("Mouse ScrollWheel"));
+            this.distanceCurrent = this.distanceCurrent - Input.GetAxis("Mouse ScrollWheel");
             this.distanceCurrent = Mathf.Clamp(this.distanceCurrent, this.distanceMin, this.distanceMax);
             this.y = CameraRotation.ClampAngle(this.y, this.yMinLimit, this.yMaxLimit);
 
@@ -64,7 +64,7 @@ public class CameraRotation : MonoBehaviour
             Vector3 position;
 
             rotation = Quaternion.Euler(this.y, this.x, 0);
-            position = ((rotation * new Vector3(0, 0, -this.distanceCurrent)) + this.target.position);
+            position = rotation * new Vector3(0, 0, -this.distanceCurrent) + this.target.position;
 
             this.transform.rotation = rotation;
             this.transform.position = position;
@@ -76,12 +76,12 @@ public class CameraRotation : MonoBehaviour
     /// </summary>
     public static float ClampAngle(float angle, float min, float max)
     {
-        if ((angle < -360))
+        if (angle < -360)
         {
             angle += 360;
         }
 
-        if ((angle > 360))
+        if (angle > 360)
         {
             angle -= 360;
         }

@@ -667,7 +667,7 @@ public class FireButton : MonoBehaviour
 			}
 		
 		// The value is a whole percentage of 1000, for example 750 gives 75.
-		percenthealth = ((int)(MAX_HEALTH / 1000 * 100));
+		percenthealth = (int)(MAX_HEALTH / 1000 * 100);
 		
 		// Gun bullet.
 		

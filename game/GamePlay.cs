@@ -765,7 +765,7 @@ public class GamePlay : MonoBehaviour
 
                 GUI.DrawTexture(new Rect(SW * 0.025f, SH * 0.03f, SW * 0.2f, SH * 0.1f), clockBG);
 
-                GUI.Label(new Rect((SW * 0.045f), (SH * 0.05f), (SW * 0.13f), (SH * 0.13f)), "" + (Mathf.FloorToInt(PlayerPrefs.GetFloat("PHealth") / 10.0f)), guiSkin.customStyles[0]);
+                GUI.Label(new Rect(SW * 0.045f, SH * 0.05f, SW * 0.13f, SH * 0.13f), "" + Mathf.FloorToInt(PlayerPrefs.GetFloat("PHealth") / 10.0f), guiSkin.customStyles[0]);
             }
         }
     }

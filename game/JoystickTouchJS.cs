@@ -48,7 +48,7 @@ public class JoystickTouchJS : MonoBehaviour
             if( Input.GetTouch( i ).phase == TouchPhase.Began )
             {
                 // Integer division, so a touch exactly on the midline counts as the right half.
-                if( !( Input.GetTouch( i ).position.x >= Screen.width/2 ) )
+                if( Input.GetTouch( i ).position.x < Screen.width/2 )
                 {
                     // While a finger already holds the stick, other new left-half touches are
                     // ignored.
@@ -66,7 +66,7 @@ public class JoystickTouchJS : MonoBehaviour
             {
                 // If the held finger drifts into the right half, the inputs keep their last values
                 // until release.
-                if( !( Input.GetTouch( i ).position.x >= Screen.width/2 ) )
+                if( Input.GetTouch( i ).position.x < Screen.width/2 )
                 if( int.TryParse( leftFingerID, out leftFingerIDOut ) )
                 if( Input.GetTouch( i ).fingerId == int.Parse( leftFingerID ) )
                 {
@@ -149,12 +149,12 @@ public class JoystickTouchJS : MonoBehaviour
             int rightFingerIDOut;
             if( Input.GetTouch( i ).phase == TouchPhase.Began )
             {
-                if( !( Input.GetTouch( i ).position.x <= Screen.width/2 ) )
+                if( Input.GetTouch( i ).position.x > Screen.width/2 )
                 if( rightFingerID == System.String.Empty )
                 rightFingerID = Input.GetTouch( i ).fingerId.ToString();
             }
             if( Input.GetTouch( i ).phase == TouchPhase.Moved || Input.GetTouch( i ).phase == TouchPhase.Stationary )
-            if( !( Input.GetTouch( i ).position.x <= Screen.width/2 ) )
+            if( Input.GetTouch( i ).position.x > Screen.width/2 )
             if( int.TryParse( rightFingerID, out rightFingerIDOut ) )
             if( Input.GetTouch( i ).fingerId == int.Parse( rightFingerID ) )
             {

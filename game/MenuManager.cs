@@ -334,7 +334,7 @@ public class MenuManager : MonoBehaviour {
 			}
 
 			//developer store page button
-			if (GUI.Button(new Rect(Screen.width*(0.66f),Screen.height*0.68f,Screen.width*0.22f,Screen.height*0.17f), string.Empty, guiSkin.customStyles[8]))
+			if (GUI.Button(new Rect(Screen.width*0.66f,Screen.height*0.68f,Screen.width*0.22f,Screen.height*0.17f), string.Empty, guiSkin.customStyles[8]))
 			{
 										if (PlayerPrefs.GetString("MusicOn")=="True")
 										{

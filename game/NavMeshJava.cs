@@ -31,7 +31,7 @@ public class NavMeshJava : MonoBehaviour
 
         // Beyond 5 units the body is frozen so only the agent moves it; within 5 units physics is
         // released and it idles.
-        if (!(this.distance <= 5))
+        if (this.distance > 5)
         {
             this.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
             this.animation.Play("run");

@@ -57,7 +57,7 @@ public class RocketLauncherAI : MonoBehaviour
             shootDir = GameObject.Find("Player").transform.position - projectile.transform.position;
             projectile.transform.LookAt(GameObject.Find("Player").transform.position);
 
-            projectile.rigidbody.AddForce((shootDir * 250));
+            projectile.rigidbody.AddForce(shootDir * 250);
 
             // Each projectile is removed after 3 seconds whether or not it hits anything.
             Destroy(projectile, 3.0F);

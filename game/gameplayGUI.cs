@@ -223,7 +223,7 @@ public class gameplayGUI : MonoBehaviour
 		}
 		// Runs every frame once the intro ends, so the player, HUD and fire button are re-enabled
 		// repeatedly until the loading screen of a cleared level shows.
-		if (!(timer_animation > 0) && !Loading_canvas.activeSelf)
+		if (timer_animation <= 0 && !Loading_canvas.activeSelf)
 		{
 			DeactivateCameraAnimation();
 		}
@@ -296,7 +296,7 @@ public class gameplayGUI : MonoBehaviour
 			// OnGUI runs several times per frame, so time is added in the repaint pass alone.
 			if (Event.current.type == EventType.Repaint)
 				time += Time.deltaTime;
-			if (!(time < 25))
+			if (time >= 25)
 			{
 				Application.LoadLevel("Level2");
 			}
@@ -327,7 +327,7 @@ public class gameplayGUI : MonoBehaviour
 			Radar.SetActive(false);
 			if (Event.current.type == EventType.Repaint)
 				time += Time.deltaTime;
-			if (!(time < 25))
+			if (time >= 25)
 			{
 				Application.LoadLevel("Level3");
 			}
@@ -355,7 +355,7 @@ public class gameplayGUI : MonoBehaviour
 		}
 		// This branch runs every OnGUI pass while health is at or below zero. The once-only flags
 		// keep the saves and the GameOver flag from repeating.
-		if (!(FireButton.MAX_HEALTH > 0))
+		if (FireButton.MAX_HEALTH <= 0)
 		{
 			Player_relative.enabled = false;
 			Radar.SetActive(false);

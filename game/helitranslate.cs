@@ -17,7 +17,7 @@ public class helitranslate : MonoBehaviour
 	{
 		// Movement stops within 5 units of HeliEnd rather than at its exact point, at 15 units per
 		// second.
-		if (!(Vector3.Distance(transform.position, HeliEnd.transform.position) < 5))
+		if (Vector3.Distance(transform.position, HeliEnd.transform.position) >= 5)
 		{
 			transform.position = Vector3.MoveTowards(transform.position, HeliEnd.transform.position, 15 * Time.deltaTime);
 		}
