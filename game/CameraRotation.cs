@@ -29,9 +29,7 @@ public class CameraRotation : MonoBehaviour
     public virtual void Start()
     {
         calibrateAccelerometer();
-        Vector3 angles;
-
-        angles = this.transform.eulerAngles;
+        Vector3 angles = this.transform.eulerAngles;
         this.x = angles.y;
         this.y = angles.x;
         // Starts at 20 units, outside the default 10..15 range; the first LateUpdate clamps it to
@@ -60,11 +58,8 @@ public class CameraRotation : MonoBehaviour
             this.distanceCurrent = Mathf.Clamp(this.distanceCurrent, this.distanceMin, this.distanceMax);
             this.y = CameraRotation.ClampAngle(this.y, this.yMinLimit, this.yMaxLimit);
 
-            Quaternion rotation;
-            Vector3 position;
-
-            rotation = Quaternion.Euler(this.y, this.x, 0);
-            position = rotation * new Vector3(0, 0, -this.distanceCurrent) + this.target.position;
+            Quaternion rotation = Quaternion.Euler(this.y, this.x, 0);
+            Vector3 position = rotation * new Vector3(0, 0, -this.distanceCurrent) + this.target.position;
 
             this.transform.rotation = rotation;
             this.transform.position = position;
@@ -91,18 +86,13 @@ public class CameraRotation : MonoBehaviour
 
     public virtual void calibrateAccelerometer()
     {
-        Vector3 accelerationSnapshot;
-
-        accelerationSnapshot = Input.acceleration;
-        Quaternion rotateQuaternion;
+        Vector3 accelerationSnapshot = Input.acceleration;
 
         // Takes the current tilt as the neutral pose, so later readings are relative to how the
         // device was held at Start.
-        rotateQuaternion = Quaternion.FromToRotation(new Vector3(0, 0, -1), accelerationSnapshot);
+        Quaternion rotateQuaternion = Quaternion.FromToRotation(new Vector3(0, 0, -1), accelerationSnapshot);
 
-        Matrix4x4 matrix;
-
-        matrix = Matrix4x4.TRS(Vector3.zero, rotateQuaternion, new Vector3(1, 1, 1));
+        Matrix4x4 matrix = Matrix4x4.TRS(Vector3.zero, rotateQuaternion, Vector3.one);
         // The inverse undoes the snapshot rotation; getAccelerometer applies it to map raw
         // readings into that neutral frame.
         this.calibrationMatrix = matrix.inverse;

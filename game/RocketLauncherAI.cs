@@ -48,13 +48,10 @@ public class RocketLauncherAI : MonoBehaviour
         // rate depends on frame rate.
         if (Time.frameCount % 150 == 0)
         {
-            GameObject projectile;
-            Vector3 shootDir;
-
-            projectile = (GameObject)Instantiate(this.sphere, this.flamePos.transform.position, Quaternion.identity);
+            GameObject projectile = (GameObject)Instantiate(this.sphere, this.flamePos.transform.position, Quaternion.identity);
             // Direction is unnormalised, so launch force grows with distance: a player 10 units
             // away gets ten times the push of one 1 unit away.
-            shootDir = GameObject.Find("Player").transform.position - projectile.transform.position;
+            Vector3 shootDir = GameObject.Find("Player").transform.position - projectile.transform.position;
             projectile.transform.LookAt(GameObject.Find("Player").transform.position);
 
             projectile.rigidbody.AddForce(shootDir * 250);
