@@ -271,9 +271,9 @@ public class FireButton : MonoBehaviour
 				for (int i = 0; i < Input.touchCount; i++) {
 					// Touch positions have a bottom-left origin and GUI Rects a top-left one, so y
 					// is flipped before the hit test.
-					Vector2 point1 = new Vector2 (Input.GetTouch (i).position.x,
+					Vector2 point = new Vector2 (Input.GetTouch (i).position.x,
 		                               (Screen.height - Input.GetTouch (i).position.y));
-					if (rectzoom.Contains (point1))
+					if (rectzoom.Contains (point))
 						if (Input.GetTouch (i).phase == TouchPhase.Began)
 							zoom_bool = !zoom_bool;
 				}
@@ -721,12 +721,12 @@ public class FireButton : MonoBehaviour
 	
 		// This runs before Physics.Raycast, so it uses the previous shot's hit. The two debug
 		// lines therefore show the last shot, not this one.
-		Vector3 realForce = hit.point - originpos.transform.position;
-		Vector3 hitPoint = Vector3.Reflect (realForce, hit.normal);
+		Vector3 shotDirection = hit.point - originpos.transform.position;
+		Vector3 reflection = Vector3.Reflect (shotDirection, hit.normal);
     
     
 		Debug.DrawLine (originpos.transform.position, hit.point, Color.red);
-		Debug.DrawRay (hit.point, hitPoint, Color.green);
+		Debug.DrawRay (hit.point, reflection, Color.green);
 	
 		if (Physics.Raycast (ray, out hit)) {
 		

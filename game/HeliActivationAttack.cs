@@ -83,9 +83,9 @@ public class HeliActivationAttack : MonoBehaviour
 												// range: 100 units away gives 1,600,000 at the
 												// default bulletSpeed.
 												clone.AddForce (direction * bulletSpeed);
-												GameObject ps = (GameObject)Instantiate (Muzzle, MuzzlePos.transform.position, MuzzlePos.transform.rotation);
+												GameObject muzzleFlash = (GameObject)Instantiate (Muzzle, MuzzlePos.transform.position, MuzzlePos.transform.rotation);
 												// The muzzle flash is removed after 0.1 s.
-												Destroy (ps, 0.1f);
+												Destroy (muzzleFlash, 0.1f);
 												isDrawBloodTexture1 = true;
                                                 // Health drops by 1 per shot as it is fired, whether
                                                 // or not the bullet lands; no change while paused or
