@@ -63,7 +63,6 @@ public class gameplayGUI : MonoBehaviour
 	public GameObject Damage_Heli;
 	private bool Disable_Bazoka;
 	private Rect Skip_Rect;
-	private int i;
 	public GameObject Loading_canvas;
 	private Texture pause_text;
 	private Texture game_over_text;
@@ -190,7 +189,7 @@ public class gameplayGUI : MonoBehaviour
 		timer_animation -= Time.deltaTime;
 		if (timer_animation > 0)
 		{
-			i = 0;
+			int i = 0;
 			while (i < Input.touchCount)
 			{
 				// Touch Y runs bottom-up while GUI rects run top-down, hence Screen.height minus
